@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// Walks forward and picks a new random heading after a random interval between vDuration.x and
+/// vDuration.y.
+/// </summary>
+public class CharacterRandMove : MonoBehaviour 
+{
+    public Vector2 vDuration;
+    public float speed;
+    float time;
+
+    Quaternion v3Rotation;
+    Vector3 view = Vector3.forward;
+    void Update()
+    {
+        time -= Time.deltaTime;
+        if(time <=0)
+        {
+            time = Util.Rand( vDuration.x , vDuration.y );
+            Rotate();
+            
+        }
+
+        transform.position += view * speed * Time.deltaTime;
+
+        // Turns only 10 percent of the way each frame, so turning speed depends on frame rate
+        // while movement follows the new heading at once.
+        transform.rotation = Quaternion.Lerp( transform.rotation , v3Rotation , 0.1f);
+    }
+
+    void Rotate()
+    {
+        v3Rotation = Quaternion.Euler( 0 , Util.Rand( 0 , 360 ) , 0);
+
+        Vector3 dir = Vector3.forward;
+
+        view = v3Rotation * dir;
+    }
+
+}

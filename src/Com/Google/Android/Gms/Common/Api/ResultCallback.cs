@@ -1,0 +1,10 @@
+namespace Com.Google.Android.Gms.Common.Api
+{
+    /// <summary>
+    /// The constraint limits R to Result types, so a handler can always call getStatus.
+    /// </summary>
+    public interface ResultCallback<R> where R : Result
+    {
+        void onResult(R result);
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using System;
+
+/// <summary>
+/// Marker attribute with no data.
+/// </summary>
+public class EditorGUIAttributeWindow : System.Attribute {
+    public EditorGUIAttributeWindow() {
+       
+    }
+}

@@ -1,0 +1,12 @@
+using DG.Tweening;
+using UnityEngine;
+public class GameOptionBtn : MonoBehaviour
+{
+    /// <summary>
+    /// Application.Quit has no effect in the editor.
+    /// </summary>
+    public void Quit()
+    {
+        Application.Quit();
+    }
+}

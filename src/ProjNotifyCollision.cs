@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// Child collider that forwards a hit to the parent's Projectile and then turns itself off, so each
+/// child hits once.
+/// </summary>
+public class ProjNotifyCollision : MonoBehaviour
+{
+    void OnTriggerEnter2D(Collider2D coll)
+    {
+        // Requires a Projectile on the direct parent transform.
+        Projectile buff = transform.parent.GetComponent<Projectile>();
+
+        BaseCharacter bc = (BaseCharacter)coll.GetComponent<BaseCharacter>();
+        if(bc)
+        {
+            // Characters of the owner's own type are ignored.
+            if (buff.owner.charType == bc.charType)
+                return;
+
+            // Plays the hit effect at this child's position, in addition to the parent's own hit
+            // effect.
+            if (buff.script.collEffect >= 0)
+                SingletonMonoBehaviour<EffectMgr>.Instance.Launch(buff.script.collEffect, transform.position);
+            
+            buff.CollisoinObj(bc, coll.transform.position);
+            gameObject.SetActive(false);
+        }
+    }
+}
