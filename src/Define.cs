@@ -32,7 +32,7 @@ public enum CharState
 
 public enum BuffTarget
 {
-	ME, ENEMY, MYTEAM, ENEMYTEAM
+	ME, ENEMY, MYTEAM, ENEMYTEAM, SELF = ME
 }
 
 public enum BuffType
@@ -53,11 +53,6 @@ public enum GameModeType
 public enum SpritesType
 {
 	REWARD, QUEST, POTION, BUFF, PROJ, UPGRADE, SUMMON, ITEM, BG, RANKING
-}
-
-public enum SceneType
-{
-	INTRO, MAIN, LOADING, INGAME
 }
 
 public enum ProjType
@@ -140,13 +135,6 @@ static class EffDefine
 	public const int TOUCH = 6;
 }
 
-public enum CharType
-{
-	PLAYER,
-	NPC,
-	BOSS
-}
-
 public enum ColliderType
 {
 	SPHERE,
@@ -157,13 +145,6 @@ public enum AdBuffType
 {
 	GOLD,
 	ATT
-}
-
-public enum DialogType
-{
-	Alert,
-	Confirm,
-	Ranking
 }
 
 public enum FadeType

@@ -15,7 +15,7 @@ public class EffectDropGold : MonoBehaviour
         transform.position = position;
         switch (type)
         {
-            case RewardType.Gold:
+            case RewardType.GOLD:
                 dest = SingletonMonoBehaviour<UImgr>.Instance.goldDest;
                 break;
         }
@@ -35,7 +35,7 @@ public class EffectDropGold : MonoBehaviour
         {
             switch (type)
             {
-                case RewardType.Gold:
+                case RewardType.GOLD:
                     break;
             }
             gameObject.SetActive(false);

@@ -17,7 +17,7 @@ public class EffectRewardCollectAni : MonoBehaviour
         transform.position = position;
         switch (type)
         {
-            case RewardType.Gold:
+            case RewardType.GOLD:
                 dest = SingletonMonoBehaviour<UImgr>.Instance.goldDest;
                 break;
         }

@@ -47,6 +47,7 @@ public class GetRankingList : SingletonMonoBehaviour<GetRankingList>
                 info.currProj = int.Parse(infoArr[2]);
                 info.maxProj = int.Parse(infoArr[3]);
                 info.equips = infoArr[4];
+                info.score = int.Parse(infoArr[5]);
                 if (info.id == id)
                 {
                     myInfo = info;

@@ -46,9 +46,9 @@ public class ObjectPoolMgr : SingletonMonoBehaviour<ObjectPoolMgr>
         GameModeType mode = SingletonMonoBehaviour<GameOption>.Instance.mode;
         switch (mode)
         {
-            case GameModeType.SURVIVAL:
+            case GameModeType.PVP:
                 break;
-            case GameModeType.STAGE:
+            case GameModeType.NORMAL:
                 PreloadNpc(0);
                 break;
         }

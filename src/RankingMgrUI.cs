@@ -14,6 +14,7 @@ public class RankingMgrUI : MonoBehaviour
     private void OnEnable()
     {
         uis.ForEach( u => u.gameObject.SetActive( false ) );
+        GetRankingList.Instance.GetRanking( () => UpdateList( GetRankingList.Instance.GetReadyList() ) , () => UpdateList( new List<RankingListInfo>() ) );
     }
 
     /// <summary>

@@ -1,10 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// Lazily finds the single component of type T in the scene; extra copies destroy themselves in
-/// Awake.
+/// Lazily finds the single component of type T in the scene, or creates a GameObject for it; extra
+/// copies destroy themselves in Awake.
 /// </summary>
-public class SingletonMonoBehaviour<T> : MonoBehaviour where T : SingletonMonoBehaviour<T>
+public class SingletonMonoBehaviour<T> : MonoBehaviour where T : MonoBehaviour
 {
 
     private static T instance;
@@ -15,9 +15,16 @@ public class SingletonMonoBehaviour<T> : MonoBehaviour where T : SingletonMonoBe
         {
             if (instance == null)
             {
-                // Returns null when no T exists in the scene, so callers get null rather than an
-                // error.
                 instance = (T)FindObjectOfType(typeof(T));
+
+                // With no instance in the scene, an empty GameObject named after T is made to hold
+                // it.
+                if (instance == null)
+                {
+                    GameObject singleton = new GameObject();
+                    singleton.name = typeof(T).ToString();
+                    instance = singleton.AddComponent<T>();
+                }
             }
 
             return instance;

@@ -1,0 +1,7 @@
+/// <summary>
+/// One equipment slot and its enhancement level.
+/// </summary>
+public class ItemInfo {
+	public ItemParts parts;
+	public int lv;
+}

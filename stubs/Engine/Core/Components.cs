@@ -1,0 +1,195 @@
+// Stand-in for the Unity engine API: assets (Sprite, Texture2D, AudioClip, TextAsset) and built-in components.
+using System.Collections.Generic;
+using System.Text;
+
+namespace UnityEngine
+{
+    public class Texture2D : Object
+    {
+        public int width, height;
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+    }
+
+    public class Sprite : Object
+    {
+        public Texture2D texture;
+        public float pixelsPerUnit = 100f;
+        public Rect rect => new Rect(0, 0, texture?.width ?? 0, texture?.height ?? 0);
+        public static Sprite Create(Texture2D tex, Rect rect, Vector2 pivot) => new Sprite { texture = tex, name = tex?.name ?? "" };
+    }
+
+    public class AudioClip : Object
+    {
+        public float length;
+    }
+
+    public class TextAsset : Object
+    {
+        readonly byte[] data;
+        public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); }
+        internal TextAsset(byte[] bytes) { data = bytes; }
+        public byte[] bytes => data;
+        /// <summary>UTF-8 text without a byte-order mark.</summary>
+        public string text => new UTF8Encoding(false).GetString(data).TrimStart('\uFEFF');
+        public override string ToString() => text;
+    }
+
+    public class Renderer : Component
+    {
+        public bool enabled = true;
+        public int sortingOrder;
+        public string sortingLayerName = "Default";
+        public bool isVisible => enabled && gameObject.activeInHierarchy;
+    }
+
+    public class SpriteRenderer : Renderer
+    {
+        public Sprite sprite;
+        public Color color = Color.white;
+        public bool flipX, flipY;
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public float volume = 1f, pitch = 1f;
+        public bool mute, loop, playOnAwake = true;
+        float startedAt = -1;
+        /// <summary>True from Play until the clip's length has passed (always while looping).</summary>
+        public bool isPlaying => startedAt >= 0 && clip != null && isActiveAndEnabled && (loop || Time.unscaledTime < startedAt + clip.length);
+        public void Play() { if (isActiveAndEnabled) startedAt = Time.unscaledTime; }
+        public void Stop() => startedAt = -1;
+        public void Pause() => startedAt = -1;
+        public void PlayOneShot(AudioClip c, float volumeScale = 1f) { }
+    }
+
+    public class Animator : Behaviour
+    {
+        readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+        public float speed = 1f;
+        public string currentState { get; private set; }
+        public void SetFloat(string name, float value) => parameters[name] = value;
+        public void SetBool(string name, bool value) => parameters[name] = value;
+        public void SetInteger(string name, int value) => parameters[name] = value;
+        public void SetTrigger(string name) => parameters[name] = true;
+        public void ResetTrigger(string name) => parameters.Remove(name);
+        public float GetFloat(string name) => parameters.TryGetValue(name, out var v) && v is float f ? f : 0f;
+        public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && v is bool b && b;
+        public int GetInteger(string name) => parameters.TryGetValue(name, out var v) && v is int i ? i : 0;
+        public void Play(string stateName, int layer = -1, float normalizedTime = 0) => currentState = stateName;
+    }
+
+    public class Animation : Behaviour
+    {
+        public string clipName = "";
+        public bool playAutomatically = true;
+        bool playing;
+        public bool isPlaying => playing && isActiveAndEnabled;
+        public bool Play() { playing = isActiveAndEnabled; return playing; }
+        public bool Play(string animation) { clipName = animation; return Play(); }
+        public void Stop() => playing = false;
+    }
+
+    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+
+    public class Canvas : Behaviour
+    {
+        public RenderMode renderMode;
+        public int sortingOrder;
+        public Camera worldCamera;
+    }
+
+    public class CanvasGroup : Behaviour
+    {
+        public float alpha = 1f;
+        public bool interactable = true, blocksRaycasts = true, ignoreParentGroups;
+    }
+
+    public class Rigidbody2D : Component
+    {
+        public Vector2 velocity;
+        public float angularVelocity, gravityScale = 1f, mass = 1f;
+        public bool isKinematic, simulated = true;
+        public void WakeUp() { }
+        public void Sleep() { }
+    }
+
+    public class Rigidbody : Component
+    {
+        public Vector3 velocity;
+        public bool isKinematic, useGravity = true;
+        public void WakeUp() { }
+    }
+
+    public class Collider : Behaviour { public bool isTrigger; }
+    public class SphereCollider : Collider { public Vector3 center; public float radius = 0.5f; }
+
+    public class Collider2D : Behaviour
+    {
+        public bool isTrigger;
+        public Vector2 offset;
+        internal Vector2 Center => transform.TransformPoint(offset);
+        internal Vector2 Scale { get { var s = transform.lossyScale; return new Vector2(Mathf.Abs(s.x), Mathf.Abs(s.y)); } }
+
+        /// <summary>Circles use radius*scale; boxes are axis-aligned size*scale.</summary>
+        internal static bool Overlap(Collider2D a, Collider2D b)
+        {
+            if (a is CircleCollider2D ca && b is CircleCollider2D cb) { float r = ca.WorldRadius + cb.WorldRadius; return (ca.Center - cb.Center).sqrMagnitude <= r * r; }
+            if (a is BoxCollider2D ba && b is BoxCollider2D bb)
+            {
+                Vector2 d = ba.Center - bb.Center, h = ba.Half + bb.Half;
+                return Mathf.Abs(d.x) <= h.x && Mathf.Abs(d.y) <= h.y;
+            }
+            var c = a as CircleCollider2D ?? b as CircleCollider2D; var box = a as BoxCollider2D ?? b as BoxCollider2D;
+            if (c == null || box == null) return false;
+            Vector2 cc = c.Center, bc = box.Center, bh = box.Half;
+            var p = new Vector2(Mathf.Clamp(cc.x, bc.x - bh.x, bc.x + bh.x), Mathf.Clamp(cc.y, bc.y - bh.y, bc.y + bh.y));
+            return (p - cc).sqrMagnitude <= c.WorldRadius * c.WorldRadius;
+        }
+    }
+
+    public class CircleCollider2D : Collider2D
+    {
+        public float radius = 0.5f;
+        internal float WorldRadius => radius * Mathf.Max(Scale.x, Scale.y);
+    }
+
+    public class BoxCollider2D : Collider2D
+    {
+        public Vector2 size = Vector2.one;
+        internal Vector2 Half => new Vector2(size.x * Scale.x / 2, size.y * Scale.y / 2);
+    }
+
+    public class Camera : Behaviour
+    {
+        public float orthographicSize = 5f;
+        public bool orthographic = true;
+        public Color backgroundColor = Color.black;
+        public float aspect => (float)Screen.width / Screen.height;
+
+        /// <summary>The first enabled active camera tagged MainCamera, else named "Main Camera", else the only one.</summary>
+        public static Camera main
+        {
+            get
+            {
+                var cams = (Camera[])FindObjectsOfType<Camera>();
+                var list = System.Array.FindAll(cams, c => c.enabledFlag);
+                return System.Array.Find(list, c => c.CompareTag("MainCamera")) ?? System.Array.Find(list, c => c.name == "Main Camera") ?? (list.Length == 1 ? list[0] : null);
+            }
+        }
+
+        public Vector3 ScreenToWorldPoint(Vector3 s)
+        {
+            var p = transform.position; float h = orthographicSize * 2, w = h * aspect;
+            return new Vector3(p.x + (s.x / Screen.width - 0.5f) * w, p.y + (s.y / Screen.height - 0.5f) * h, p.z + s.z);
+        }
+        public Vector3 WorldToScreenPoint(Vector3 v)
+        {
+            var p = transform.position; float h = orthographicSize * 2, w = h * aspect;
+            return new Vector3(((v.x - p.x) / w + 0.5f) * Screen.width, ((v.y - p.y) / h + 0.5f) * Screen.height, v.z - p.z);
+        }
+        public Vector3 ScreenToViewportPoint(Vector3 s) => new Vector3(s.x / Screen.width, s.y / Screen.height, s.z);
+        public Vector3 ViewportToWorldPoint(Vector3 v) => ScreenToWorldPoint(new Vector3(v.x * Screen.width, v.y * Screen.height, v.z));
+        public Vector3 WorldToViewportPoint(Vector3 v) => ScreenToViewportPoint(WorldToScreenPoint(v));
+    }
+}

@@ -1,0 +1,221 @@
+// Stand-in for the Unity engine API: Time, Input, Screen, Application, Debug, Random, PlayerPrefs, scenes, attributes.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Encodings.Web;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float timeScale = 1f;
+        public static float deltaTime { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
+        public static float time { get; private set; }
+        public static float unscaledTime { get; private set; }
+        public static float realtimeSinceStartup => unscaledTime;
+        public static float timeSinceLevelLoad => time;
+        public static float fixedDeltaTime = 0.02f;
+        public static int frameCount { get; private set; }
+        internal static void Advance(float dt)
+        {
+            frameCount++; unscaledDeltaTime = dt; deltaTime = dt * timeScale;
+            unscaledTime += dt; time += deltaTime;
+        }
+        internal static void Reset() { timeScale = 1; deltaTime = unscaledDeltaTime = time = unscaledTime = 0; frameCount = 0; }
+    }
+
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+    public struct Touch
+    {
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public TouchPhase phase { get; set; }
+        public int tapCount { get; set; }
+    }
+
+    public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, KeypadEnter = 271 }
+
+    public enum EventType { MouseDown = 0, MouseUp = 1, MouseDrag = 3, KeyDown = 4, KeyUp = 5, Repaint = 7, Layout = 8 }
+
+    /// <summary>The GUI event being processed; tests may set Event.current.</summary>
+    public class Event
+    {
+        public static Event current { get; set; } = new Event { type = EventType.Layout };
+        public EventType type { get; set; }
+        public Vector2 mousePosition { get; set; }
+        public KeyCode keyCode { get; set; }
+        public char character { get; set; }
+        public bool isKey => type == EventType.KeyDown || type == EventType.KeyUp;
+        public bool isMouse => type == EventType.MouseDown || type == EventType.MouseUp || type == EventType.MouseDrag;
+    }
+
+    /// <summary>Input fed by EngineHost.Tap: press on one frame, release on the next.</summary>
+    public static class Input
+    {
+        internal static readonly Queue<Vector2> taps = new Queue<Vector2>();
+        static bool down, held, up;
+        public static Vector3 mousePosition { get; private set; }
+        public static bool GetMouseButtonDown(int button) => button == 0 && down;
+        public static bool GetMouseButton(int button) => button == 0 && held;
+        public static bool GetMouseButtonUp(int button) => button == 0 && up;
+        public static bool GetKeyDown(KeyCode key) => false;
+        public static bool GetKey(KeyCode key) => false;
+        public static bool anyKeyDown => down;
+        public static int touchCount => held || up ? 1 : 0;
+        public static Touch[] touches => touchCount == 0 ? new Touch[0] : new[] { GetTouch(0) };
+        public static Touch GetTouch(int i) => new Touch { fingerId = 0, position = mousePosition, phase = down ? TouchPhase.Began : held ? TouchPhase.Stationary : TouchPhase.Ended, tapCount = 1 };
+        internal static void NextFrame()
+        {
+            if (held) { held = down = false; up = true; }
+            else if (taps.Count > 0) { mousePosition = taps.Dequeue(); down = held = true; up = false; }
+            else up = false;
+        }
+        internal static void Reset() { taps.Clear(); down = held = up = false; mousePosition = Vector3.zero; }
+    }
+
+    public static class Screen
+    {
+        public static int width { get; private set; } = 1080;
+        public static int height { get; private set; } = 1920;
+        public static int sleepTimeout;
+        public static bool fullScreen;
+        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
+    }
+
+    public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
+
+    public enum RuntimePlatform { WindowsEditor = 7, Android = 11, IPhonePlayer = 8, LinuxPlayer = 13 }
+
+    public static class Application
+    {
+        public static RuntimePlatform platform => RuntimePlatform.Android;
+        public static bool isEditor => false;
+        public static bool isPlaying => true;
+        public static int targetFrameRate = -1;
+        public static string persistentDataPath => Path.GetDirectoryName(Path.GetFullPath(EngineHost.PrefsPath));
+        /// <summary>Asks the host to end; the host then calls EngineHost.Quit().</summary>
+        public static void Quit() => EngineHost.QuitRequested = true;
+        public static void OpenURL(string url) { Debug.Log("OpenURL " + url); EngineHost.OpenedUrls.Add(url); }
+    }
+
+    public static class Debug
+    {
+        static void Write(string prefix, object message)
+        {
+            var line = prefix + " " + (message ?? "Null");
+            Console.Error.WriteLine(line);
+            EngineHost.Log(line);
+        }
+        public static void Log(object message) => Write("[log]", message);
+        public static void Log(object message, Object context) => Write("[log]", message);
+        public static void LogWarning(object message) => Write("[warn]", message);
+        public static void LogError(object message) => Write("[error]", message);
+        public static void LogError(object message, Object context) => Write("[error]", message);
+        public static void LogException(Exception e) => Write("[error]", e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
+        public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
+    }
+
+    public static class Random
+    {
+        static System.Random rng = new System.Random(int.TryParse(Environment.GetEnvironmentVariable("KICK_SEED"), out int s) ? s : Environment.TickCount);
+        public static void InitState(int seed) => rng = new System.Random(seed);
+        /// <summary>An int in [min, max) (min if max &lt;= min).</summary>
+        public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
+        /// <summary>A float in [min, max], both ends included.</summary>
+        public static float Range(float min, float max) => min + (max - min) * value;
+        public static float value => (float)(rng.Next(0, (1 << 24) + 1) / (double)(1 << 24));
+        public static Vector3 insideUnitSphere { get { Vector3 v; do v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f)); while (v.sqrMagnitude > 1); return v; } }
+        public static Vector2 insideUnitCircle { get { Vector2 v; do v = new Vector2(Range(-1f, 1f), Range(-1f, 1f)); while (v.sqrMagnitude > 1); return v; } }
+        public static Vector3 onUnitSphere { get { Vector3 v; do v = insideUnitSphere; while (v.sqrMagnitude < 1e-4f); return v.normalized; } }
+    }
+
+    /// <summary>Values kept as "i:", "f:" or "s:" strings in a JSON file (EngineHost.PrefsPath).</summary>
+    public static class PlayerPrefs
+    {
+        static Dictionary<string, string> data;
+        static readonly JsonSerializerOptions json = new JsonSerializerOptions { WriteIndented = true, Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+        static Dictionary<string, string> Data
+        {
+            get
+            {
+                if (data != null) return data;
+                var path = EngineHost.PrefsPath;
+                try { data = File.Exists(path) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(path)) : null; }
+                catch (Exception e) { Debug.LogError("PlayerPrefs file unreadable: " + e.Message); }
+                return data ??= new Dictionary<string, string>();
+            }
+        }
+        internal static void Unload() => data = null;
+        static string Raw(string key, char kind) => Data.TryGetValue(key, out var v) && v.Length >= 2 && v[0] == kind ? v.Substring(2) : null;
+        public static int GetInt(string key, int def = 0) => int.TryParse(Raw(key, 'i'), out int v) ? v : def;
+        public static float GetFloat(string key, float def = 0f) => float.TryParse(Raw(key, 'f'), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float v) ? v : def;
+        public static string GetString(string key, string def = "") => Raw(key, 's') ?? def;
+        public static void SetInt(string key, int value) => Data[key] = "i:" + value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+        public static void SetFloat(string key, float value) => Data[key] = "f:" + value.ToString("R", System.Globalization.CultureInfo.InvariantCulture);
+        public static void SetString(string key, string value) => Data[key] = "s:" + (value ?? "");
+        public static bool HasKey(string key) => Data.ContainsKey(key);
+        public static void DeleteKey(string key) => Data.Remove(key);
+        public static void DeleteAll() => Data.Clear();
+        public static void Save()
+        {
+            if (data == null) return;
+            try
+            {
+                var full = Path.GetFullPath(EngineHost.PrefsPath);
+                Directory.CreateDirectory(Path.GetDirectoryName(full));
+                File.WriteAllText(full, JsonSerializer.Serialize(data, json));
+            }
+            catch (Exception e) { Debug.LogError("PlayerPrefs not saved: " + e.Message); }
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
+    [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
+    [AttributeUsage(AttributeTargets.Field)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
+    [AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
+    [AttributeUsage(AttributeTargets.Field)] public sealed class SpaceAttribute : Attribute { public SpaceAttribute(float height = 8) { } }
+    [AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
+    [AttributeUsage(AttributeTargets.Field)] public sealed class TextAreaAttribute : Attribute { public TextAreaAttribute() { } public TextAreaAttribute(int min, int max) { } }
+    [AttributeUsage(AttributeTargets.Field)] public sealed class MultilineAttribute : Attribute { public MultilineAttribute(int lines = 3) { } }
+    [AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
+    [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
+    [AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
+    [AttributeUsage(AttributeTargets.Method)] public sealed class ContextMenu : Attribute { public ContextMenu(string item) { } }
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class RequireComponent : Attribute
+    {
+        public Type m_Type0, m_Type1, m_Type2;
+        public RequireComponent(Type t0) { m_Type0 = t0; }
+        public RequireComponent(Type t0, Type t1) { m_Type0 = t0; m_Type1 = t1; }
+        public RequireComponent(Type t0, Type t1, Type t2) { m_Type0 = t0; m_Type1 = t1; m_Type2 = t2; }
+    }
+}
+
+namespace UnityEngine.Serialization
+{
+    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
+    public sealed class FormerlySerializedAsAttribute : Attribute { public FormerlySerializedAsAttribute(string oldName) { } }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public struct Scene
+    {
+        public string name { get; internal set; }
+        public bool IsValid() => name != null;
+    }
+
+    public static class SceneManager
+    {
+        internal static string active;
+        /// <summary>At the end of the frame: destroys every root not kept, then EngineHost.SceneBuilder(name).</summary>
+        public static void LoadScene(string sceneName) => World.pendingScene = sceneName;
+        public static void LoadScene(int index) => LoadScene(index.ToString());
+        public static Scene GetActiveScene() => new Scene { name = active ?? "" };
+    }
+}

@@ -1,0 +1,74 @@
+// Stand-in for the Unity engine API: WWW and WWWForm doing real HTTP on a background task.
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+    public class WWWForm
+    {
+        internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
+        public void AddField(string fieldName, string value) => fields.Add(new KeyValuePair<string, string>(fieldName, value ?? ""));
+        public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString(System.Globalization.CultureInfo.InvariantCulture));
+        public byte[] data => new FormUrlEncodedContent(fields).ReadAsByteArrayAsync().Result;
+    }
+
+    /// <summary>GET (url) or form POST (url, form); through EngineHost.ServerProxy if set, else no proxy.</summary>
+    public class WWW : CustomYieldInstruction, IDisposable
+    {
+        static readonly Dictionary<string, HttpClient> clients = new Dictionary<string, HttpClient>();
+        volatile bool done;
+        byte[] data = new byte[0];
+        string err;
+
+        public WWW(string url) : this(url, (HttpContent)null) { }
+        public WWW(string url, WWWForm form) : this(url, new FormUrlEncodedContent(form.fields)) { }
+        public WWW(string url, byte[] postData) : this(url, new ByteArrayContent(postData)) { }
+
+        WWW(string url, HttpContent post)
+        {
+            this.url = url;
+            var client = Client();
+            Task.Run(async () =>
+            {
+                try
+                {
+                    using var resp = post == null ? await client.GetAsync(url) : await client.PostAsync(url, post);
+                    data = await resp.Content.ReadAsByteArrayAsync();
+                    if (!resp.IsSuccessStatusCode) err = $"{(int)resp.StatusCode} {resp.ReasonPhrase}";
+                }
+                catch (Exception e) { err = e.InnerException?.Message ?? e.Message; }
+                finally { done = true; }
+            });
+        }
+
+        static HttpClient Client()
+        {
+            var proxy = EngineHost.ServerProxy ?? "";
+            lock (clients)
+            {
+                if (!clients.TryGetValue(proxy, out var c))
+                {
+                    var handler = new HttpClientHandler { UseProxy = proxy != "" };
+                    if (proxy != "") handler.Proxy = new WebProxy(proxy);
+                    clients[proxy] = c = new HttpClient(handler) { Timeout = TimeSpan.FromSeconds(20) };
+                }
+                return c;
+            }
+        }
+
+        public string url { get; }
+        public bool isDone => done;
+        public float progress => done ? 1f : 0f;
+        /// <summary>Null on success (2xx), else a message.</summary>
+        public string error => done ? err : null;
+        public string text => done ? Encoding.UTF8.GetString(data) : "";
+        public byte[] bytes => done ? data : new byte[0];
+        public override bool keepWaiting => !done;
+        public void Dispose() { }
+        public static string EscapeURL(string s) => Uri.EscapeDataString(s);
+    }
+}

@@ -1,0 +1,53 @@
+// Stand-in for the engine's UI controls (Selectable, Button, Slider, InputField): state and events, no drawing.
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public class Selectable : MonoBehaviour
+    {
+        public bool interactable = true;
+        public bool IsActive() => enabled && gameObject.activeInHierarchy;
+        public bool IsInteractable() => interactable;
+    }
+
+    public class Button : Selectable
+    {
+        public class ButtonClickedEvent : UnityEvent { }
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+
+        /// <summary>A press: invokes onClick when the button is active, enabled and interactable.</summary>
+        public void OnPointerClick(PointerEventData eventData)
+        {
+            if (IsActive() && IsInteractable()) onClick.Invoke();
+        }
+    }
+
+    public class Slider : Selectable
+    {
+        public class SliderEvent : UnityEvent<float> { }
+        public SliderEvent onValueChanged = new SliderEvent();
+        float _min, _max = 1f, _value;
+
+        public float minValue { get => _min; set { _min = value; Set(_value); } }
+        public float maxValue { get => _max; set { _max = value; Set(_value); } }
+        /// <summary>Clamped to min..max; a change invokes onValueChanged.</summary>
+        public float value { get => _value; set => Set(value); }
+
+        void Set(float v)
+        {
+            v = Mathf.Clamp(v, _min, _max);
+            if (v == _value) return;
+            _value = v;
+            onValueChanged.Invoke(v);
+        }
+    }
+
+    public class InputField : Selectable
+    {
+        public Text textComponent;
+        string _text = "";
+        /// <summary>The typed text, shown in textComponent when there is one.</summary>
+        public string text { get => _text; set { _text = value ?? ""; if (textComponent != null) textComponent.text = _text; } }
+    }
+}
