@@ -28,9 +28,9 @@ public class LibraryTests
         var rows = new List<EffectScript>();
         new XmlSerialize().XmlLoad(rows, "EffectScript");
         Assert.Equal(0, rows[0].index);
-        Assert.True(rows.Count > EffDefine.TOUCH);
+        Assert.True(rows.Count > 6);
         // The child element's own name is ignored for matching: element i fills field i.
-        Assert.Equal(EffDefine.TOUCH, rows[EffDefine.TOUCH].index);
+        Assert.Equal(6, rows[6].index);
     }
 
     [Fact]

@@ -170,6 +170,12 @@ public static class Scenes
         stage.yPosition = new Vector2(-4f, 4f);
         stage.npcPoint = Point("NpcPoint", stage.gameObject, 1.5f, -2f);
         stage.adNpcPoint = Point("AdNpcPoint", stage.gameObject, 3.5f, 2f);
+        // Ad npcs fly in from adNpcPoint and leave through this trigger on the other side.
+        var exit = Point("AdNpcExit", stage.gameObject, -4f, 2f).gameObject;
+        var box = Add<BoxCollider2D>(exit);
+        box.isTrigger = true;
+        box.size = new Vector2(1f, 20f);
+        Add<AdNpcDieTrigger>(exit);
         stage.sumPoints = new Transform[Math.Max(5, Singleton<ScriptMgr>.Instance.summonScript.Count)];
         for (int i = 0; i < stage.sumPoints.Length; i++)
             stage.sumPoints[i] = Point("SumPoint" + i, stage.gameObject, -2f + 0.5f * i, -3f);

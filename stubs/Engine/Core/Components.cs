@@ -15,7 +15,6 @@ namespace UnityEngine
         public Texture2D texture;
         public float pixelsPerUnit = 100f;
         public Rect rect => new Rect(0, 0, texture?.width ?? 0, texture?.height ?? 0);
-        public static Sprite Create(Texture2D tex, Rect rect, Vector2 pivot) => new Sprite { texture = tex, name = tex?.name ?? "" };
     }
 
     public class AudioClip : Object
@@ -39,7 +38,6 @@ namespace UnityEngine
         public bool enabled = true;
         public int sortingOrder;
         public string sortingLayerName = "Default";
-        public bool isVisible => enabled && gameObject.activeInHierarchy;
     }
 
     public class SpriteRenderer : Renderer
@@ -59,7 +57,6 @@ namespace UnityEngine
         public bool isPlaying => startedAt >= 0 && clip != null && isActiveAndEnabled && (loop || Time.unscaledTime < startedAt + clip.length);
         public void Play() { if (isActiveAndEnabled) startedAt = Time.unscaledTime; }
         public void Stop() => startedAt = -1;
-        public void Pause() => startedAt = -1;
         public void PlayOneShot(AudioClip c, float volumeScale = 1f) { }
     }
 
@@ -72,10 +69,7 @@ namespace UnityEngine
         public void SetBool(string name, bool value) => parameters[name] = value;
         public void SetInteger(string name, int value) => parameters[name] = value;
         public void SetTrigger(string name) => parameters[name] = true;
-        public void ResetTrigger(string name) => parameters.Remove(name);
         public float GetFloat(string name) => parameters.TryGetValue(name, out var v) && v is float f ? f : 0f;
-        public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && v is bool b && b;
-        public int GetInteger(string name) => parameters.TryGetValue(name, out var v) && v is int i ? i : 0;
         public void Play(string stateName, int layer = -1, float normalizedTime = 0) => currentState = stateName;
     }
 
@@ -108,10 +102,8 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float angularVelocity, gravityScale = 1f, mass = 1f;
-        public bool isKinematic, simulated = true;
-        public void WakeUp() { }
-        public void Sleep() { }
+        public float gravityScale = 1f;
+        public bool isKinematic;
     }
 
     public class Rigidbody : Component
@@ -188,8 +180,5 @@ namespace UnityEngine
             var p = transform.position; float h = orthographicSize * 2, w = h * aspect;
             return new Vector3(((v.x - p.x) / w + 0.5f) * Screen.width, ((v.y - p.y) / h + 0.5f) * Screen.height, v.z - p.z);
         }
-        public Vector3 ScreenToViewportPoint(Vector3 s) => new Vector3(s.x / Screen.width, s.y / Screen.height, s.z);
-        public Vector3 ViewportToWorldPoint(Vector3 v) => ScreenToWorldPoint(new Vector3(v.x * Screen.width, v.y * Screen.height, v.z));
-        public Vector3 WorldToViewportPoint(Vector3 v) => ScreenToViewportPoint(WorldToScreenPoint(v));
     }
 }

@@ -209,9 +209,8 @@ namespace UnityEngine
             if (t.IsPrimitive || t == typeof(decimal)) return Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
             if (t == typeof(Vector2)) { var v = Floats(s); return new Vector2(v[0], v[1]); }
             if (t == typeof(Vector3)) { var v = Floats(s); return new Vector3(v[0], v[1], v.Length > 2 ? v[2] : 0); }
-            if (t == typeof(Vector4)) { var v = Floats(s); return new Vector4(v[0], v[1], v[2], v[3]); }
             if (t == typeof(Quaternion)) { var v = Floats(s); return Quaternion.Euler(v[0], v[1], v.Length > 2 ? v[2] : 0); }
-            if (t == typeof(Color) || t == typeof(Color32)) { var v = Floats(s); var c = new Color(v[0], v[1], v[2], v.Length > 3 ? v[3] : 1); return t == typeof(Color) ? c : (Color32)c; }
+            if (t == typeof(Color)) { var v = Floats(s); return new Color(v[0], v[1], v[2], v.Length > 3 ? v[3] : 1); }
             var elem = t.IsArray ? t.GetElementType() : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
             if (elem != null)
             {

@@ -21,18 +21,18 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, HttpClient> clients = new Dictionary<string, HttpClient>();
         volatile bool done;
+        readonly Task task;
         byte[] data = new byte[0];
         string err;
 
         public WWW(string url) : this(url, (HttpContent)null) { }
         public WWW(string url, WWWForm form) : this(url, new FormUrlEncodedContent(form.fields)) { }
-        public WWW(string url, byte[] postData) : this(url, new ByteArrayContent(postData)) { }
 
         WWW(string url, HttpContent post)
         {
             this.url = url;
             var client = Client();
-            Task.Run(async () =>
+            task = Task.Run(async () =>
             {
                 try
                 {
@@ -62,13 +62,13 @@ namespace UnityEngine
 
         public string url { get; }
         public bool isDone => done;
-        public float progress => done ? 1f : 0f;
         /// <summary>Null on success (2xx), else a message.</summary>
         public string error => done ? err : null;
         public string text => done ? Encoding.UTF8.GetString(data) : "";
         public byte[] bytes => done ? data : new byte[0];
-        public override bool keepWaiting => !done;
+        /// <summary>A coroutine waiting on the request holds its frame until the answer (10 s at most a frame),
+        /// so a session runs the same in game time whatever the network's speed.</summary>
+        public override bool keepWaiting => !task.Wait(10000);
         public void Dispose() { }
-        public static string EscapeURL(string s) => Uri.EscapeDataString(s);
     }
 }

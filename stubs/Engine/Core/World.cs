@@ -77,7 +77,7 @@ namespace UnityEngine
         internal static void ActivationChanged(GameObject root, bool active)
         {
             var list = new List<MonoBehaviour>();
-            void Walk(GameObject g) { if (!g.activeSelfFlag) return; list.AddRange(g.comps.OfType<MonoBehaviour>()); foreach (var c in g.transform.children.ToList()) Walk(c.gameObject); }
+            void Walk(GameObject g) { if (g != root && !g.activeSelfFlag) return; list.AddRange(g.comps.OfType<MonoBehaviour>()); foreach (var c in g.transform.children.ToList()) Walk(c.gameObject); }
             Walk(root);
             foreach (var mb in list)
             {
@@ -182,7 +182,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            foreach (var r in Roots()) DestroyNow(r);
+            for (int i = 0; i < 5 && objects.Count > 0; i++) foreach (var r in Roots()) DestroyNow(r);
             objects.Clear(); destroyQueue.Clear(); timedDestroys.Clear(); overlaps.Clear();
             Scheduler.Clear();
             pendingScene = null;
