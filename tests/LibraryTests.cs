@@ -25,12 +25,27 @@ public class LibraryTests
     [Fact]
     public void XmlLoadFillsFieldsByPositionNotByName()
     {
-        var rows = new List<EffectScript>();
-        new XmlSerialize().XmlLoad(rows, "EffectScript");
-        Assert.Equal(0, rows[0].index);
-        Assert.True(rows.Count > 6);
-        // The child element's own name is ignored for matching: element i fills field i.
-        Assert.Equal(6, rows[6].index);
+        string root = EngineHost.ResourcesPath;
+        string dir = Path.Combine(Path.GetTempPath(), "kick-res-" + System.Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Path.Combine(dir, "Xml"));
+        // Element i fills field i whatever it is called; its value is in the attribute of its own name.
+        File.WriteAllText(Path.Combine(dir, "Xml", "rows.xml"),
+            "<Root><info><name name=\"7\"/><index index=\"발차기\"/></info><info><a a=\"8\"/></info></Root>");
+        var rows = new List<Row>();
+        try
+        {
+            EngineHost.ResourcesPath = dir;
+            new XmlSerialize().XmlLoad(rows, "rows");
+        }
+        finally
+        {
+            EngineHost.ResourcesPath = root;
+        }
+        Assert.Equal(2, rows.Count);
+        Assert.Equal(7, rows[0].index);
+        Assert.Equal("발차기", rows[0].name);
+        Assert.Equal(8, rows[1].index);
+        Assert.Null(rows[1].name);
     }
 
     [Fact]
@@ -94,6 +109,19 @@ public class LibraryTests
         dialog.Close(() => calls++);
         Assert.False(window.activeSelf);
         Assert.Equal(2, calls);
+    }
+
+    [Fact]
+    public void UtilEventReadsTheCurrentEvent()
+    {
+        var rect = new Rect(0, 0, 10, 10);
+        Event.current = new Event { type = EventType.MouseDown, mousePosition = new UnityEngine.Vector2(5, 5) };
+        Assert.True(ObvaTro.UtilEvent.IsClicked(rect));
+        Assert.True(ObvaTro.UtilEvent.IsInputUnsignedNumber());
+        Event.current = new Event { type = EventType.KeyDown, keyCode = KeyCode.Return, character = 'a' };
+        Assert.True(ObvaTro.UtilEvent.IsEnterPressed());
+        Assert.False(ObvaTro.UtilEvent.IsInputUnsignedNumber());
+        Assert.False(ObvaTro.UtilEvent.IsClicked(rect));
     }
 
     [Fact]
