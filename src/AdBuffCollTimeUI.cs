@@ -71,6 +71,7 @@ public class AdBuffCollTimeUI : MonoBehaviour
         }
 
         closeImage.enabled = !isCheck;
+        valueStr.text = string.Format("x{0}", value.ToString("N1"));
     }
 
     void CheckTime()
@@ -91,6 +92,7 @@ public class AdBuffCollTimeUI : MonoBehaviour
         timecheck = false;
         closeImage.enabled = true;
         value = script.basicValue;
+        valueStr.text = string.Format("x{0}", value.ToString("N1"));
     }
 
     void Update()

@@ -44,6 +44,7 @@ public abstract class PlayerPrefsTimer : MonoBehaviour
             Reward();
         }, () =>
         {    
+            btn.enabled = true;
             SingletonMonoBehaviour<UImgr>.Instance.ShowEx("광고가 제대로 완료되지 않았습니다");
         });
     }

@@ -51,6 +51,7 @@ public class PotionUI : MonoBehaviour
 
         // Requires SetPlayer to have been called first.
         player.LaunchBuff(buff.index, coolTime, buff.value);
+        SingletonMonoBehaviour<WindowBuffMgrUI>.Instance.Active(buff.index, buff.value, image.sprite, coolTime);
         // Started by name, which is the form that can be stopped with StopCoroutine("Cool").
         StartCoroutine("Cool");
 

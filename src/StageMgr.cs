@@ -4,9 +4,10 @@ using UnityEngine;
 /// <summary>
 /// The game mode of the "main" and "pvp" scenes. NORMAL: one target from npc pool 0 stands at
 /// npcPoint and the next one comes when it dies; every adNpcTerm seconds an ad npc may fly in from
-/// adNpcPoint (adNpcPer percent plus the player's adNpcTime). PVP: the opponent is a ranking entry
-/// other than the player; the battle ends at 0 HP or after Define.MAX_PVP_TIME seconds, when the
-/// higher HP share wins, and the score (PlayerPrefs "PVP_SCORE") moves by Define.MAX_PVP_TERM.
+/// adNpcPoint (adNpcPer percent plus the player's adNpcTime), the kicks' target until it leaves.
+/// PVP: the opponent is a ranking entry other than the player; the battle ends at 0 HP or after
+/// Define.MAX_PVP_TIME seconds, when the higher HP share wins, and the score (PlayerPrefs
+/// "PVP_SCORE") moves by Define.MAX_PVP_TERM.
 /// </summary>
 public class StageMgr : BaseGameMode
 {
@@ -21,7 +22,7 @@ public class StageMgr : BaseGameMode
 
     Player player;
     Npc pvpNpc;
-    bool isAdNpc;
+    AdNpc adNpc;
     bool isEnd;
     int score;
 
@@ -38,7 +39,7 @@ public class StageMgr : BaseGameMode
     protected override void Init()
     {
         mode = SingletonMonoBehaviour<GameOption>.Instance.mode;
-        isAdNpc = false;
+        adNpc = null;
         isEnd = false;
     }
 
@@ -96,7 +97,7 @@ public class StageMgr : BaseGameMode
     void CheckAdNpc()
     {
         List<CharScript> list = Singleton<ScriptMgr>.Instance.adNpcScript;
-        if (isAdNpc || list.Count == 0 || !Util.Rand(adNpcPer + player.info.adNpcTime))
+        if (adNpc != null || list.Count == 0 || !Util.Rand(adNpcPer + player.info.adNpcTime))
         {
             return;
         }
@@ -105,12 +106,15 @@ public class StageMgr : BaseGameMode
         npc.position = adNpcPoint.position;
         npc.uniqueId = idPool.Get();
         npc.Initialize();
-        isAdNpc = true;
+        // First in the targets while it flies, so kicks go to it.
+        SingletonMonoBehaviour<GameMgr>.Instance.npcList.Insert(0, npc);
+        adNpc = npc;
     }
 
     public override void AdNpcDie()
     {
-        isAdNpc = false;
+        SingletonMonoBehaviour<GameMgr>.Instance.npcList.Remove(adNpc);
+        adNpc = null;
     }
 
     void StartPvP()

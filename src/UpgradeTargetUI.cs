@@ -84,6 +84,7 @@ public class UpgradeTargetUI : MonoBehaviour {
         gold += tmp;
 
         goldStr.text = string.Format( "필요 골드:{0}" , gold );
+        CheckGold( GameOption.Instance.gold );
         lvStr.text = string.Format( "lv.{0}" , lv );
 
         isMax = lv >= script.max;
@@ -126,8 +127,7 @@ public class UpgradeTargetUI : MonoBehaviour {
         }
         else
         {
-            CheckGold(GameOption.Instance.gold);
-            // The check runs once now, then on every gold change.
+            // The check runs once the price is known (below), then on every gold change.
             GameOption.Instance.AddCheckGold( CheckGold );
         }
 
@@ -140,6 +140,7 @@ public class UpgradeTargetUI : MonoBehaviour {
         gold += tmp;
 
         goldStr.text = string.Format( "필요 골드:{0}" , gold );
+        CheckGold( GameOption.Instance.gold );
     }
 
 

@@ -68,6 +68,7 @@ public class UpgradeUI : MonoBehaviour {
         temp /= 100;
         gold += temp;
         goldStr.text = string.Format("필요 골드:{0}", gold);
+        CheckGold(SingletonMonoBehaviour<GameOption>.Instance.gold);
 
         Singleton<UpgradeMgr>.Instance.Upgrade(script.index);
 
@@ -100,7 +101,6 @@ public class UpgradeUI : MonoBehaviour {
             lvStr.text = "최고레벨";
             btn.gameObject.SetActive(false);
         } else {
-            CheckGold(SingletonMonoBehaviour<GameOption>. Instance.gold);
             SingletonMonoBehaviour<GameOption>.Instance.AddCheckGold(new GameOption.GoldHandler(CheckGold));
         }
         // Same cost formula as in OnClicked, using the stored level instead of level + 1.
@@ -110,5 +110,6 @@ public class UpgradeUI : MonoBehaviour {
         temp /= 100;
         gold += temp;
         goldStr.text = string.Format("필요 골드:{0}", gold);
+        CheckGold(SingletonMonoBehaviour<GameOption>.Instance.gold);
     }
 }

@@ -281,7 +281,7 @@ public static class Scenes
         GameObject btn;
 
         // Shops. ProjMgrUI and QuestMgrUI sit on their openers: their badges show while closed.
-        var shop = Panel("ProjShop", c, out btn, () => SingletonMonoBehaviour<ProjMgrUI>.Instance.OnClicked());
+        var shop = Panel("ProjShop", c, out btn);
         var proj = Add<ProjMgrUI>(btn);
         proj.notify = Img("notify", btn);
         var scroll = Obj("scroll", shop);
@@ -294,8 +294,10 @@ public static class Scenes
         Txt("text", help, "장비를 강화하면 능력치가 올라갑니다");
         Btn("ok", help, () => help.SetActive(false), "확인");
         Add<InvenSceneMgr>(item).howToPanel = help;
-        Shop<BgMgrUI>("BgShop", c, (u, t) => u.parent = t, () => SingletonMonoBehaviour<BgMgrUI>.Instance.OnClicked());
-        Shop<SummonMgrUI>("SummonShop", c, (u, t) => u.parent = t);
+        Shop<BgMgrUI>("BgShop", c, (u, t) => u.parent = t);
+        // The helper rows are built at scene start, not on first opening, so a helper whose timer
+        // still runs comes back right after a restart.
+        Add<SummonMgrUI>(Obj("SummonRows", c)).parent = Obj("list", Panel("SummonShop", c, out _)).transform;
         var quest = Panel("QuestList", c, out btn);
         var questUI = Add<QuestMgrUI>(btn);
         questUI.notify = Img("notify", btn);

@@ -147,29 +147,35 @@ public class Shell
 
     /// <summary>
     /// The first active object, in hierarchy order, whose path is path or ends with "/" + path
-    /// (so a plain name finds the first object of that name).
+    /// (so a plain name finds the first object of that name); "path#n" takes the n-th (from 1), for
+    /// rows that share a name (`click ProjBtn(Clone)/btn#2`).
     /// </summary>
     public static GameObject Find(string path)
     {
+        int hash = path.LastIndexOf('#'), n = 1;
+        if (hash > 0 && int.TryParse(path.Substring(hash + 1), out n))
+            path = path.Substring(0, hash);
+        else
+            n = 1;
         foreach (var root in EngineHost.Roots())
         {
-            var go = Find(root.transform, path);
+            var go = Find(root.transform, path, ref n);
             if (go != null)
                 return go;
         }
         return null;
     }
 
-    static GameObject Find(Transform t, string path)
+    static GameObject Find(Transform t, string path, ref int n)
     {
         if (!t.gameObject.activeSelf)
             return null;
         string p = PathOf(t);
-        if (p == path || p.EndsWith("/" + path))
+        if ((p == path || p.EndsWith("/" + path)) && --n == 0)
             return t.gameObject;
         for (int i = 0; i < t.childCount; i++)
         {
-            var go = Find(t.GetChild(i), path);
+            var go = Find(t.GetChild(i), path, ref n);
             if (go != null)
                 return go;
         }

@@ -51,7 +51,7 @@ namespace UnityEngine
         public bool isMouse => type == EventType.MouseDown || type == EventType.MouseUp || type == EventType.MouseDrag;
     }
 
-    /// <summary>Input fed by EngineHost.Tap: press on one frame, release on the next.</summary>
+    /// <summary>Input fed by EngineHost.Tap: press on one frame, release on the next unless another tap waits.</summary>
     public static class Input
     {
         internal static readonly Queue<Vector2> taps = new Queue<Vector2>();
@@ -67,8 +67,9 @@ namespace UnityEngine
         public static Touch GetTouch(int i) => new Touch { fingerId = 0, position = mousePosition, phase = down ? TouchPhase.Began : held ? TouchPhase.Stationary : TouchPhase.Ended, tapCount = 1 };
         internal static void NextFrame()
         {
-            if (held) { held = down = false; up = true; }
-            else if (taps.Count > 0) { mousePosition = taps.Dequeue(); down = held = true; up = false; }
+            // A queued tap presses on the very next frame, so `tap n` gives n presses in n frames.
+            if (taps.Count > 0) { mousePosition = taps.Dequeue(); down = held = true; up = false; }
+            else if (held) { held = down = false; up = true; }
             else up = false;
         }
         internal static void Reset() { taps.Clear(); down = held = up = false; mousePosition = Vector3.zero; }

@@ -16,7 +16,7 @@ namespace UnityEngine
         public byte[] data => new FormUrlEncodedContent(fields).ReadAsByteArrayAsync().Result;
     }
 
-    /// <summary>GET (url) or form POST (url, form); through EngineHost.ServerProxy if set, else no proxy.</summary>
+    /// <summary>GET (url) or form POST (url, form), always through EngineHost.ServerProxy; without it the request fails at once.</summary>
     public class WWW : CustomYieldInstruction, IDisposable
     {
         static readonly Dictionary<string, HttpClient> clients = new Dictionary<string, HttpClient>();
@@ -36,6 +36,8 @@ namespace UnityEngine
             {
                 try
                 {
+                    // Only the machine named by the setting is ever reached; without it nothing is sent.
+                    if (client == null) throw new HttpRequestException("server unreachable: KICK_SERVER_PROXY is not set");
                     using var resp = post == null ? await client.GetAsync(url) : await client.PostAsync(url, post);
                     data = await resp.Content.ReadAsByteArrayAsync();
                     if (!resp.IsSuccessStatusCode) err = $"{(int)resp.StatusCode} {resp.ReasonPhrase}";
@@ -48,12 +50,12 @@ namespace UnityEngine
         static HttpClient Client()
         {
             var proxy = EngineHost.ServerProxy ?? "";
+            if (proxy == "") return null;
             lock (clients)
             {
                 if (!clients.TryGetValue(proxy, out var c))
                 {
-                    var handler = new HttpClientHandler { UseProxy = proxy != "" };
-                    if (proxy != "") handler.Proxy = new WebProxy(proxy);
+                    var handler = new HttpClientHandler { UseProxy = true, Proxy = new WebProxy(proxy) };
                     clients[proxy] = c = new HttpClient(handler) { Timeout = TimeSpan.FromSeconds(20) };
                 }
                 return c;
