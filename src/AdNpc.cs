@@ -38,10 +38,6 @@ public class AdNpc : BaseCharacter
     void Reward()
     {
         Player player = SingletonMonoBehaviour<GameMgr>.Instance.GetPlayer();
-        if (player == null)
-        {
-            return;
-        }
         EffectMgr eff = SingletonMonoBehaviour<EffectMgr>.Instance;
         if (Util.Rand(player.info.diaPer))
         {

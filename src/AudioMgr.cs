@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -11,26 +10,16 @@ public class AudioMgr : SingletonMonoBehaviour<AudioMgr> {
 	public AudioSource effectAudio = null;
 
 	bool isOn = true;
-	Dictionary<string, AudioClip> clips = new Dictionary<string, AudioClip> ();
 
 	protected override void Awake(){
 		base.Awake ();
-		if (bgAudio == null)
-			bgAudio = gameObject.AddComponent<AudioSource> ();
-		if (effectAudio == null)
-			effectAudio = gameObject.AddComponent<AudioSource> ();
+		bgAudio = gameObject.AddComponent<AudioSource> ();
+		effectAudio = gameObject.AddComponent<AudioSource> ();
 
 		isOn = PlayerPrefs.GetInt ("AUDIO_ON", 1) == 1;
 		bgAudio.volume = PlayerPrefs.GetFloat ("BG_VOLUME", 1f);
 		effectAudio.volume = PlayerPrefs.GetFloat ("EFF_VOLUME", 1f);
 		Mute ();
-	}
-
-	void Start(){
-		if (bgAudio.clip != null) {
-			bgAudio.loop = true;
-			bgAudio.Play ();
-		}
 	}
 
 	public bool IsAudioOn(){
@@ -58,20 +47,11 @@ public class AudioMgr : SingletonMonoBehaviour<AudioMgr> {
 	}
 
 	/// <summary>
-	/// Plays Resources "Sound/name" once; clips are loaded on first use and cached.
+	/// Plays Resources "Sound/name" once.
 	/// </summary>
 	public void EffectPlay(string name){
-		if (!isOn)
-			return;
-
-		AudioClip clip;
-		if (!clips.TryGetValue (name, out clip)) {
-			clip = Resources.Load<AudioClip> ("Sound/" + name);
-			clips.Add (name, clip);
-		}
-
-		if (clip != null)
-			effectAudio.PlayOneShot (clip);
+		if (isOn)
+			effectAudio.PlayOneShot (Resources.Load<AudioClip> ("Sound/" + name));
 	}
 
 	public void SetBGVolume(float volume){

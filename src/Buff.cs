@@ -41,7 +41,7 @@ public class Buff
         {
             SingletonMonoBehaviour<EffectMgr>.Instance.Launch(script.effect, target, time);
         }
-        if (script.casterEffect >= 0 && caster != null)
+        if (script.casterEffect >= 0)
         {
             SingletonMonoBehaviour<EffectMgr>.Instance.Launch(script.casterEffect, caster);
         }

@@ -4,29 +4,27 @@
 /// </summary>
 public class BuffFactory : Singleton<BuffFactory>
 {
-    public Buff Create(BuffScript script, BaseCharacter target, BaseCharacter caster)
+    public void Create(BuffScript script, BaseCharacter target, BaseCharacter caster)
     {
-        return Create(script, target, caster, script.time, script.value);
+        Create(script, target, caster, script.time, script.value);
     }
 
-    public Buff Create(BuffScript script, BaseCharacter target, BaseCharacter caster, float att)
+    public void Create(BuffScript script, BaseCharacter target, BaseCharacter caster, float att)
     {
-        return Add(new Buff(script, target, caster, script.time, script.value, att));
+        Add(new Buff(script, target, caster, script.time, script.value, att));
     }
 
-    public Buff Create(BuffScript script, BaseCharacter target, BaseCharacter caster, float time, float value)
+    public void Create(BuffScript script, BaseCharacter target, BaseCharacter caster, float time, float value)
     {
-        float att = (script.target == BuffTarget.ENEMY && caster != null) ? caster.GetTotalDamage() : 0f;
-        return Add(new Buff(script, target, caster, time, value, att));
+        float att = script.target == BuffTarget.ENEMY ? caster.GetTotalDamage() : 0f;
+        Add(new Buff(script, target, caster, time, value, att));
     }
 
-    Buff Add(Buff buff)
+    void Add(Buff buff)
     {
-        if (buff.target == null || buff.target.isDie)
+        if (!buff.target.isDie)
         {
-            return null;
+            buff.target.buffMgr.Add(buff);
         }
-        buff.target.buffMgr.Add(buff);
-        return buff;
     }
 }

@@ -30,9 +30,7 @@ public class GameOption : SingletonMonoBehaviour<GameOption> {
 	}
 
 	public void Init(){
-		if (!BigInteger.TryParse (PlayerPrefs.GetString ("GOLD", "0"), out gold)) {
-			gold = 0;
-		}
+		gold = new BigInteger (PlayerPrefs.GetString ("GOLD", "0"));
 		dia = PlayerPrefs.GetInt ("DIA", 0);
 		battleEnter = PlayerPrefs.GetInt ("BATTLE_ENTER", Define.MAX_BATTLE_ENTER);
 		currProj = PlayerPrefs.GetInt ("CURR_PROJ", 0);

@@ -10,8 +10,6 @@ public class HowToUIButtonExplain : MonoBehaviour {
 	public Button closeBtn = null;
 
 	void Awake(){
-		if (closeBtn == null)
-			closeBtn = GetComponent<Button> ();
 		closeBtn.onClick.AddListener (() => { OnClose (); });
 	}
 

@@ -12,10 +12,8 @@ public class InvenMgr : Singleton<InvenMgr> {
 		int count = System.Enum.GetValues (typeof(ItemParts)).Length;
 		equips = new ItemInfo[count];
 		for (int i = 0; i < count; i++) {
-			ItemInfo info = new ItemInfo ();
-			info.parts = (ItemParts)i;
-			info.lv = PlayerPrefs.GetInt ("ITEM_LV" + i, 0);
-			equips [i] = info;
+			equips [i] = new ItemInfo ();
+			equips [i].lv = PlayerPrefs.GetInt ("ITEM_LV" + i, 0);
 		}
 	}
 
@@ -41,9 +39,6 @@ public class InvenMgr : Singleton<InvenMgr> {
 	}
 
 	void Apply(BaseCharacter charinfo, int index, int lv){
-		if (charinfo == null)
-			return;
-
 		var list = Singleton<ScriptMgr>.Instance.itemScript [index].list;
 		for (int k = 0; k < list.Count; k++) {
 			Singleton<ItemUpstateMgr>.Instance.UpState (charinfo, list [k].type, list [k].value, lv);

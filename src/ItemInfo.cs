@@ -1,7 +1,6 @@
 /// <summary>
-/// One equipment slot and its enhancement level.
+/// One equipment slot's enhancement level.
 /// </summary>
 public class ItemInfo {
-	public ItemParts parts;
 	public int lv;
 }

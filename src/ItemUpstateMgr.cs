@@ -6,11 +6,6 @@ public class ItemUpstateMgr : Singleton<ItemUpstateMgr>
 {
     public void UpState(BaseCharacter character, AbilityType type, float value, float multi)
     {
-        if (character == null)
-        {
-            return;
-        }
-
         float v = value * multi;
         switch (type)
         {

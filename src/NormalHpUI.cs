@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// An HP bar of the PvP screen: the image fills by curr / max; the text, if set, reads "curr / max".
+/// An HP bar of the PvP screen: the image fills by curr / max; the text reads "curr / max".
 /// </summary>
 public class NormalHpUI : MonoBehaviour
 {
@@ -11,10 +11,7 @@ public class NormalHpUI : MonoBehaviour
 
     public void Set(float curr, float max)
     {
-        image.fillAmount = max > 0f ? curr / max : 0f;
-        if (hpStr != null)
-        {
-            hpStr.text = string.Format("{0} / {1}", curr.ToString("N0"), max.ToString("N0"));
-        }
+        image.fillAmount = curr / max;
+        hpStr.text = string.Format("{0} / {1}", curr.ToString("N0"), max.ToString("N0"));
     }
 }

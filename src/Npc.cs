@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// A target from npcScript. In NORMAL mode it only takes kicks; in PVP it is the opponent, built by
 /// SetPvP from a ranking entry, and shoots at the player every autoAttTime.
@@ -32,10 +30,10 @@ public class Npc : BaseCharacter
         ScriptMgr sm = Singleton<ScriptMgr>.Instance;
         SetScript(sm.charScript[0]);
         SetInfo();
-        proj = Mathf.Clamp(other.currProj, 0, sm.projectileScript.Count - 1);
+        proj = other.currProj;
         info.att = sm.projectileScript[proj].att;
 
-        string[] lvs = (other.equips ?? string.Empty).Split('|');
+        string[] lvs = other.equips.Split('|');
         for (int i = 0; i < sm.itemScript.Count && i < lvs.Length; i++)
         {
             int lv;

@@ -27,8 +27,6 @@ public class ObjectPool
 
     public virtual GameObject GetObject()
     {
-        // Objects destroyed with their scene are dropped from the pool.
-        _available.RemoveAll(o => o == null);
         if (_available.Count == 0)
         {
             return NewLoadObj();

@@ -26,7 +26,7 @@ public class Player : BaseCharacter
         ScriptMgr sm = Singleton<ScriptMgr>.Instance;
 
         int bg = SingletonMonoBehaviour<GameOption>.Instance.bg;
-        if (bg >= 0 && bg < sm.BackGroundScript.Count && sm.BackGroundScript[bg].list.Count > 0)
+        if (sm.BackGroundScript[bg].list.Count > 0)
         {
             AbilityScript a = sm.BackGroundScript[bg].list[0];
             Singleton<ItemUpstateMgr>.Instance.UpState(this, a.type, a.value, 1);
@@ -92,14 +92,10 @@ public class Player : BaseCharacter
 
     /// <summary>
     /// Counts the auto attack timer: true every autoAttTime seconds divided by attspd (at least 0.1 s
-    /// each). A script without autoAttTime never attacks by itself.
+    /// each).
     /// </summary>
     public static bool AutoAttack(BaseCharacter c, ref float time)
     {
-        if (c.Script.autoAttTime <= 0f)
-        {
-            return false;
-        }
         time += Time.deltaTime;
         float term = Mathf.Max(0.1f, c.info.autoAttTime) / Mathf.Max(0.1f, c.info.attspd);
         if (time < term)
@@ -113,22 +109,17 @@ public class Player : BaseCharacter
     /// <summary>
     /// Aims at the first living target in targetList and fires the character's projectile.
     /// </summary>
-    public static bool Shoot(BaseCharacter c)
+    public static void Shoot(BaseCharacter c)
     {
-        if (c.targetList == null || !c.IsScriptProj())
-        {
-            return false;
-        }
         BaseCharacter t = c.targetList.Find(n => n != null && !n.isDie);
         if (t == null)
         {
-            return false;
+            return;
         }
         c.SetDestTarget(t);
         c.targetPosition = t.position;
         c.viewDir = (t.position - c.position).normalized;
         c.LaunchProjectile();
-        return true;
     }
 
     public override float GetTotalDamage()
@@ -157,10 +148,6 @@ public class Player : BaseCharacter
     {
         float value = baseGold * (1f + info.gold * 0.01f) * SingletonMonoBehaviour<AdBuffCollTimeMgr>.Instance.Get(AdBuffType.GOLD);
         BigInteger gold = new BigInteger(value);
-        if (gold <= 0)
-        {
-            return;
-        }
         SingletonMonoBehaviour<GameOption>.Instance.AddGold(gold);
         SingletonMonoBehaviour<GameMgr>.Instance.AddIngameInfoGold(gold);
         SingletonMonoBehaviour<EffectMgr>.Instance.LaunchDropGold(from, () => SingletonMonoBehaviour<UImgr>.Instance.GetGold(), RewardType.GOLD);

@@ -11,18 +11,11 @@ public class SceneFadeInOut : MonoBehaviour {
 
 	public Image image = null;
 
-	void Awake(){
-		if (image == null)
-			image = GetComponent<Image> ();
-	}
-
 	public void FadeOut(Action func, float delay){
-		StopAllCoroutines ();
 		StartCoroutine (Fade (1f, func, delay));
 	}
 
 	public void FadeIn(Action func, float delay){
-		StopAllCoroutines ();
 		StartCoroutine (Fade (0f, func, delay));
 	}
 

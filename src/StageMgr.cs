@@ -39,8 +39,6 @@ public class StageMgr : BaseGameMode
     protected override void Init()
     {
         mode = SingletonMonoBehaviour<GameOption>.Instance.mode;
-        adNpc = null;
-        isEnd = false;
     }
 
     /// <summary>
@@ -51,14 +49,8 @@ public class StageMgr : BaseGameMode
     {
         base.GameStart();
         GameMgr gm = SingletonMonoBehaviour<GameMgr>.Instance;
-        if (gm.playerList == null)
-        {
-            gm.playerList = new List<BaseCharacter>();
-        }
-        if (gm.npcList == null)
-        {
-            gm.npcList = new List<BaseCharacter>();
-        }
+        gm.playerList = new List<BaseCharacter>();
+        gm.npcList = new List<BaseCharacter>();
         player = gm.GetPlayer();
         player.uniqueId = idPool.Get();
         player.targetList = gm.npcList;
@@ -97,7 +89,7 @@ public class StageMgr : BaseGameMode
     void CheckAdNpc()
     {
         List<CharScript> list = Singleton<ScriptMgr>.Instance.adNpcScript;
-        if (adNpc != null || list.Count == 0 || !Util.Rand(adNpcPer + player.info.adNpcTime))
+        if (adNpc != null || !Util.Rand(adNpcPer + player.info.adNpcTime))
         {
             return;
         }
@@ -121,7 +113,7 @@ public class StageMgr : BaseGameMode
     {
         string id = SingletonMonoBehaviour<GSGSLoginMgr>.Instance.GetNameGPGS();
         GetRankingList ranking = SingletonMonoBehaviour<GetRankingList>.Instance;
-        List<RankingListInfo> list = ranking.GetReadyList().FindAll(r => r.id != id && r != ranking.myInfo);
+        List<RankingListInfo> list = ranking.GetReadyList().FindAll(r => r.id != id);
         RankingListInfo other = list.Count > 0 ? list[Util.Rand(0, list.Count)]
             : new RankingListInfo { nick = "???", currProj = SingletonMonoBehaviour<GameOption>.Instance.currProj, equips = string.Empty };
 

@@ -52,11 +52,7 @@ public class SumNpc : BaseCharacter
 
     public override void OnHitEffect(BaseCharacter target, float att)
     {
-        Player player = SingletonMonoBehaviour<GameMgr>.Instance.GetPlayer();
-        if (player != null && Player.IsNormal())
-        {
-            player.EarnGold(target.position, Singleton<ScriptMgr>.Instance.sumProjScript[proj].gold);
-        }
+        SingletonMonoBehaviour<GameMgr>.Instance.GetPlayer().EarnGold(target.position, Singleton<ScriptMgr>.Instance.sumProjScript[proj].gold);
     }
 
     protected override void ReleasePoolMgr()

@@ -1,6 +1,6 @@
 // Stand-in for the game's web server (http://game-server.example/kicker/*.php): a minimal HTTP/1.1
 // server on loopback only. The engine's WWW reaches it as an HTTP proxy (setting KICK_SERVER_PROXY),
-// so it takes absolute-form request lines as well as origin-form ones. It keeps the accounts it is
+// so its request lines name the absolute address. It keeps the accounts it is
 // sent in memory (and in the JSON file named by KICK_SERVER_DATA, if set) and answers from them.
 using System;
 using System.Collections.Generic;
@@ -14,8 +14,6 @@ using System.Threading.Tasks;
 
 public class GameServer
 {
-    public const string Host = "game-server.example";
-
     /// <summary>One player as the server keeps it; registered once it has a nick.</summary>
     public class Account
     {
@@ -30,21 +28,20 @@ public class GameServer
     /// <summary>Accounts by id; lock the dictionary when reading it while the server runs.</summary>
     public Dictionary<string, Account> Accounts { get; } = new Dictionary<string, Account>();
     public int Port { get; private set; }
-    public string DataPath { get; set; } = Environment.GetEnvironmentVariable("KICK_SERVER_DATA");
+    readonly string dataPath = Environment.GetEnvironmentVariable("KICK_SERVER_DATA");
 
     TcpListener listener;
 
-    public GameServer(int port = 0)
+    public GameServer()
     {
-        Port = port;
-        if (!string.IsNullOrEmpty(DataPath) && File.Exists(DataPath))
-            foreach (var a in JsonSerializer.Deserialize<List<Account>>(File.ReadAllText(DataPath)))
+        if (!string.IsNullOrEmpty(dataPath) && File.Exists(dataPath))
+            foreach (var a in JsonSerializer.Deserialize<List<Account>>(File.ReadAllText(dataPath)))
                 Accounts[a.Id] = a;
     }
 
     public void Start()
     {
-        listener = new TcpListener(IPAddress.Loopback, Port);
+        listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
         Port = ((IPEndPoint)listener.LocalEndpoint).Port;
         var l = listener;
@@ -68,40 +65,19 @@ public class GameServer
             try
             {
                 var net = client.GetStream();
-                net.ReadTimeout = 10000;
                 var s = new BufferedStream(net);
                 var req = ReadLine(s).Split(' ');
                 int length = 0;
                 string line;
                 while ((line = ReadLine(s)).Length > 0)
                 {
-                    int c = line.IndexOf(':');
-                    if (c > 0 && line.Substring(0, c).Trim().Equals("Content-Length", StringComparison.OrdinalIgnoreCase))
-                        length = int.Parse(line.Substring(c + 1).Trim());
+                    if (line.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase))
+                        length = int.Parse(line.Substring(15));
                 }
                 var body = new byte[length];
                 s.ReadExactly(body);
-                int status = 200;
-                string answer;
-                if (req.Length < 3) { status = 400; answer = "bad request"; }
-                else
-                {
-                    string target = req[1], host = Host;
-                    if (target.StartsWith("http://", StringComparison.OrdinalIgnoreCase))
-                    {
-                        var uri = new Uri(target);
-                        host = uri.Host;
-                        target = uri.PathAndQuery;
-                    }
-                    int q = target.IndexOf('?');
-                    var form = Decode(q < 0 ? "" : target.Substring(q + 1));
-                    foreach (var kv in Decode(Encoding.UTF8.GetString(body))) form[kv.Key] = kv.Value;
-                    string path = q < 0 ? target : target.Substring(0, q);
-                    if (!host.Equals(Host, StringComparison.OrdinalIgnoreCase)) { status = 502; answer = "unknown host"; }
-                    else if ((answer = Answer(path, form)) == null) { status = 404; answer = "not found"; }
-                }
-                var bytes = Encoding.UTF8.GetBytes(answer);
-                var head = $"HTTP/1.1 {status} {(status == 200 ? "OK" : "Error")}\r\nContent-Type: text/plain; charset=utf-8\r\n" +
+                var bytes = Encoding.UTF8.GetBytes(Answer(new Uri(req[1]).AbsolutePath, Decode(Encoding.UTF8.GetString(body))));
+                var head = $"HTTP/1.1 200 OK\r\nContent-Type: text/plain; charset=utf-8\r\n" +
                            $"Content-Length: {bytes.Length}\r\nConnection: close\r\n\r\n";
                 net.Write(Encoding.ASCII.GetBytes(head));
                 net.Write(bytes);
@@ -110,46 +86,37 @@ public class GameServer
         }
     }
 
-    /// <summary>The answer to one script call, or null for an unknown address.</summary>
+    /// <summary>The answer to one script call.</summary>
     string Answer(string path, Dictionary<string, string> f)
     {
-        const string ok = "{\"error\":0}", fail = "{\"error\":1}";
-        f.TryGetValue("id", out var id);
-        f.TryGetValue("nick", out var nick);
         lock (Accounts)
         {
             switch (path)
             {
                 case "/kicker/checkgameid.php":
-                    if (string.IsNullOrEmpty(nick)) return fail;
-                    return "{\"error\":0,\"isalready\":" + (Accounts.Values.Any(a => a.Nick == nick) ? 1 : 0) + "}";
+                    return "{\"error\":0,\"isalready\":" + (Accounts.Values.Any(a => a.Nick == f["nick"]) ? 1 : 0) + "}";
                 case "/kicker/account.php":
-                    if (string.IsNullOrEmpty(id) || string.IsNullOrEmpty(nick)) return fail;
-                    if (Accounts.Values.Any(a => a.Nick == nick && a.Id != id)) return fail;
-                    Get(id).Nick = nick;
+                    Get(f["id"]).Nick = f["nick"];
                     break;
                 case "/kicker/updateDB.php":
-                    if (string.IsNullOrEmpty(id) || !int.TryParse(f.GetValueOrDefault("currProj"), out int curr)
-                        || !int.TryParse(f.GetValueOrDefault("maxProj"), out int max)) return fail;
-                    var acc = Get(id);
-                    acc.CurrProj = curr;
-                    acc.MaxProj = max;
-                    acc.Equips = f.GetValueOrDefault("equips") ?? "";
+                    var acc = Get(f["id"]);
+                    acc.CurrProj = int.Parse(f["currProj"]);
+                    acc.MaxProj = int.Parse(f["maxProj"]);
+                    acc.Equips = f["equips"];
                     break;
                 case "/kicker/updateScore.php":
-                    if (string.IsNullOrEmpty(id) || !int.TryParse(f.GetValueOrDefault("score"), out int score)) return fail;
-                    Get(id).Score = score;
+                    Get(f["id"]).Score = int.Parse(f["score"]);
                     break;
                 case "/kicker/loadRanking.php":
                     return string.Concat(Accounts.Values.Where(a => !string.IsNullOrEmpty(a.Nick))
-                        .OrderByDescending(a => a.Score).ThenBy(a => a.Id, StringComparer.Ordinal)
-                        .Select(a => $"{Clean(a.Id)},{Clean(a.Nick)},{a.CurrProj},{a.MaxProj},{Clean(a.Equips)},{a.Score}\n"));
+                        .OrderByDescending(a => a.Score)
+                        .Select(a => $"{a.Id},{a.Nick},{a.CurrProj},{a.MaxProj},{a.Equips},{a.Score}\n"));
                 default:
-                    return null;
+                    throw new ArgumentException("unknown address " + path);
             }
-            if (!string.IsNullOrEmpty(DataPath))
-                File.WriteAllText(DataPath, JsonSerializer.Serialize(Accounts.Values.ToList()));
-            return ok;
+            if (!string.IsNullOrEmpty(dataPath))
+                File.WriteAllText(dataPath, JsonSerializer.Serialize(Accounts.Values.ToList()));
+            return "{\"error\":0}";
         }
     }
 
@@ -159,16 +126,13 @@ public class GameServer
         return a;
     }
 
-    // A ranking line is split on commas and lines are split on newlines.
-    static string Clean(string s) => (s ?? "").Replace(',', '|').Replace('\r', ' ').Replace('\n', ' ');
-
     static Dictionary<string, string> Decode(string s)
     {
         var d = new Dictionary<string, string>();
         foreach (var pair in s.Split('&', StringSplitOptions.RemoveEmptyEntries))
         {
-            int e = pair.IndexOf('=');
-            d[WebUtility.UrlDecode(e < 0 ? pair : pair.Substring(0, e))] = e < 0 ? "" : WebUtility.UrlDecode(pair.Substring(e + 1));
+            var kv = pair.Split('=', 2);
+            d[WebUtility.UrlDecode(kv[0])] = WebUtility.UrlDecode(kv[1]);
         }
         return d;
     }
@@ -178,7 +142,6 @@ public class GameServer
         var b = new List<byte>();
         int c;
         while ((c = s.ReadByte()) >= 0 && c != '\n') b.Add((byte)c);
-        if (c < 0 && b.Count == 0) throw new EndOfStreamException();
         return Encoding.UTF8.GetString(b.ToArray()).TrimEnd('\r');
     }
 }

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using Object = UnityEngine.Object;
 
 public static class Scenes
 {
@@ -26,7 +25,7 @@ public static class Scenes
         {
             case "first": Add<ScreenAdjust>(Obj("ScreenAdjust")); break;
             case "intro": Intro(); break;
-            case "loading": Loading(); break;
+            case "loading": break;
             case "main": Game(false); break;
             case "pvp": Game(true); break;
             default: throw new ArgumentException("unknown scene " + name);
@@ -88,35 +87,12 @@ public static class Scenes
         return p;
     }
 
-    static GameObject Canvas()
-    {
-        var cam = Obj("Camera");
-        cam.tag = "MainCamera";
-        Add<Camera>(cam).orthographic = true;
-        Add<ShakePosition>(cam);
-        Add<EventSystem>(Obj("EventSystem"));
-        var c = Obj("Canvas");
-        Add<Canvas>(c);
-        return c;
-    }
-
     /// <summary>A panel whose manager T builds its rows under the panel's "list".</summary>
     static GameObject Shop<T>(string name, GameObject c, Action<T, Transform> setParent, Action onOpen = null) where T : Component
     {
         var p = Panel(name, c, out _, onOpen);
         setParent(Add<T>(p), Obj("list", p).transform);
         return p;
-    }
-
-    static SceneFadeInOut Fade(GameObject parent)
-    {
-        var f = Obj("Fade", parent);
-        var img = Add<Image>(f);
-        img.color = new Color(0f, 0f, 0f, 0f);
-        img.enabled = false;
-        var fade = Add<SceneFadeInOut>(f);
-        fade.image = img;
-        return fade;
     }
 
     /// <summary>A button locked for a while after use (LockTimerUI driven by its owner).</summary>
@@ -143,26 +119,26 @@ public static class Scenes
 
     static void Intro()
     {
-        var c = Canvas();
+        var c = Obj("Canvas");
         var intro = Add<IntroUI>(c);
-        Txt("title", c, "KICK");
         Btn("StartBtn", c, () => intro.OnStart(), "터치하여 시작");
-        intro.fade = Fade(c);
-        // Main is kept across scenes: one only.
-        if (Object.FindObjectOfType(typeof(Main)) == null)
-            Add<Main>(Obj("Main"));
-    }
-
-    static void Loading()
-    {
-        var c = Canvas();
-        Txt("text", c, "Loading...");
+        var fade = Obj("Fade", c);
+        intro.fade = Add<SceneFadeInOut>(fade);
+        intro.fade.image = Add<Image>(fade);
+        intro.fade.image.color = new Color(0f, 0f, 0f, 0f);
+        intro.fade.image.enabled = false;
+        Add<Main>(Obj("Main"));
     }
 
     /// <summary>"main" (NORMAL mode, shops) or "pvp" (the battle, HP bars and names).</summary>
     static void Game(bool pvp)
     {
-        var c = Canvas();
+        var cam = Obj("Camera");
+        cam.tag = "MainCamera";
+        Add<Camera>(cam);
+        Add<ShakePosition>(cam);
+        Add<EventSystem>(Obj("EventSystem"));
+        var c = Obj("Canvas");
         var game = Obj("GameMgr");
         Add<GameMgr>(game).playerPoint = Point("PlayerPoint", game, -1.5f, -2f);
         var stage = Add<StageMgr>(Obj("StageMgr"));
@@ -176,15 +152,9 @@ public static class Scenes
         box.isTrigger = true;
         box.size = new Vector2(1f, 20f);
         Add<AdNpcDieTrigger>(exit);
-        stage.sumPoints = new Transform[Math.Max(5, Singleton<ScriptMgr>.Instance.summonScript.Count)];
+        stage.sumPoints = new Transform[Singleton<ScriptMgr>.Instance.summonScript.Count];
         for (int i = 0; i < stage.sumPoints.Length; i++)
             stage.sumPoints[i] = Point("SumPoint" + i, stage.gameObject, -2f + 0.5f * i, -3f);
-        Add<EffectMgr>(Obj("EffectMgr"));
-        Add<ProjectileMgr>(Obj("ProjectileMgr"));
-        Add<CollTimerMgr>(Obj("CollTimerMgr"));
-        // The pools are kept across scenes (the loading step fills them): one only.
-        if (Object.FindObjectOfType(typeof(ObjectPoolMgr)) == null)
-            Add<ObjectPoolMgr>(Obj("ObjectPoolMgr"));
 
         var bg = Img("BG", c);
         var ui = Add<UImgr>(c);
@@ -227,10 +197,7 @@ public static class Scenes
         ui.pvpUI.npcScoreStr = Txt("enemyScore", hp);
 
         ui.findBox = FindBox(c);
-        ui.popPosition = Obj("PopPos", c).transform;
-        var icon = Obj("GoldIcon", c);
-        Add<Image>(icon);
-        ui.gold = Add<Animation>(icon);
+        ui.gold = Add<Animation>(Obj("GoldIcon", c));
         ui.waitObj = Txt("Wait", c, "잠시만 기다려주세요").gameObject;
         ui.waitObj.SetActive(false);
         var ex = Obj("Ex", c, false);
@@ -242,7 +209,6 @@ public static class Scenes
             tuto.prefsStr = "TUTO_MSG";
             tuto.msg = "화면을 터치하면 공격합니다";
         }
-        ui.fade = Fade(c);
     }
 
     static Transform Point(string name, GameObject parent, float x, float y)
@@ -275,9 +241,7 @@ public static class Scenes
     {
         var main = Add<MainUI>(c);
         main.backGround = bg;
-        var opt = (GameOption)Object.FindObjectOfType(typeof(GameOption));
-        if (opt != null)
-            bg.sprite = Singleton<ScriptMgr>.Instance.GetSprite(opt.bg.ToString(), SpritesType.BG);
+        bg.sprite = Singleton<ScriptMgr>.Instance.GetSprite(GameOption.Instance.bg.ToString(), SpritesType.BG);
         GameObject btn;
 
         // Shops. ProjMgrUI and QuestMgrUI sit on their openers: their badges show while closed.
@@ -336,7 +300,6 @@ public static class Scenes
         var account = Panel("Account", c, out btn);
         var id = Add<IdAccountUI>(account);
         var input = Obj("input", account);
-        Add<InputField>(input);
         id.nameStr = Txt("text", input);
         id.btn = Btn("ok", account, null, "등록");
         var pvpBtn = Btn("PvPBtn", c, null, "PvP").gameObject;
@@ -374,9 +337,7 @@ public static class Scenes
         fbUI.type = RewardType.GOLD;
         fbUI.gold = 1000;
         fb.SetActive(string.IsNullOrEmpty(PlayerPrefs.GetString("FACE_BOOK_REWARD")));
-        var quit = Btn("Quit", etc, null, "종료").gameObject;
-        var quitter = Add<GameOptionBtn>(quit);
-        quit.GetComponent<Button>().onClick.AddListener(() => quitter.Quit());
+        Btn("Quit", etc, Add<GameOptionBtn>(etc).Quit, "종료");
 
         // First-run help (MainUI shows it until TUTO_MAIN is set).
         var how = Obj("HowTo", c);

@@ -14,11 +14,10 @@ public class Shell
     public bool Done { get; private set; }
 
     /// <summary>Hands the engine the scene builder and builds the first scene (ScreenAdjust).</summary>
-    public Shell(bool buildFirst = true)
+    public Shell()
     {
         EngineHost.SceneBuilder = Scenes.Build;
-        if (buildFirst)
-            Scenes.Build("first");
+        Scenes.Build("first");
     }
 
     public string Run(string commandLine)
@@ -78,7 +77,7 @@ public class Shell
         w.WriteLine("clicked " + PathOf(go.transform));
     }
 
-    /// <summary>type: InputField (and its Text) or Text; slide: Slider.value.</summary>
+    /// <summary>type: the object's Text (or its child's); slide: Slider.value.</summary>
     void Set(string cmd, string arg, TextWriter w)
     {
         string[] parts = arg.Split(' ', 2);
@@ -95,12 +94,7 @@ public class Shell
         }
         else
         {
-            var input = go.GetComponent<InputField>();
-            if (input != null)
-                input.text = value;
-            var text = go.GetComponentInChildren<Text>();
-            if (text != null)
-                text.text = value;
+            go.GetComponentInChildren<Text>().text = value;
             w.WriteLine(PathOf(go.transform) + " = " + value);
         }
     }
@@ -182,5 +176,5 @@ public class Shell
         return null;
     }
 
-    public static string PathOf(Transform t) => t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+    static string PathOf(Transform t) => t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
 }

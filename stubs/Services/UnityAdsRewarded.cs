@@ -12,10 +12,10 @@ public class UnityAdsRewarded : SingletonMonoBehaviour<UnityAdsRewarded>
         Debug.Log("rewarded ad: " + (fail ? "failed" : "completed"));
         if (fail)
         {
-            failed?.Invoke();
+            failed();
             return;
         }
         Singleton<QuestMgr>.Instance.Add(QuestType.WATCH_AD);
-        done?.Invoke();
+        done();
     }
 }

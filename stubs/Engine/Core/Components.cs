@@ -13,8 +13,6 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture;
-        public float pixelsPerUnit = 100f;
-        public Rect rect => new Rect(0, 0, texture?.width ?? 0, texture?.height ?? 0);
     }
 
     public class AudioClip : Object
@@ -25,38 +23,26 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly byte[] data;
-        public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); }
         internal TextAsset(byte[] bytes) { data = bytes; }
-        public byte[] bytes => data;
         /// <summary>UTF-8 text without a byte-order mark.</summary>
         public string text => new UTF8Encoding(false).GetString(data).TrimStart('\uFEFF');
         public override string ToString() => text;
     }
 
-    public class Renderer : Component
-    {
-        public bool enabled = true;
-        public int sortingOrder;
-        public string sortingLayerName = "Default";
-    }
+    public class Renderer : Component { }
 
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX, flipY;
     }
 
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1f, pitch = 1f;
-        public bool mute, loop, playOnAwake = true;
-        float startedAt = -1;
-        /// <summary>True from Play until the clip's length has passed (always while looping).</summary>
-        public bool isPlaying => startedAt >= 0 && clip != null && isActiveAndEnabled && (loop || Time.unscaledTime < startedAt + clip.length);
-        public void Play() { if (isActiveAndEnabled) startedAt = Time.unscaledTime; }
-        public void Stop() => startedAt = -1;
+        public float volume = 1f;
+        public bool mute, loop;
+        public void Play() { }
         public void PlayOneShot(AudioClip c, float volumeScale = 1f) { }
     }
 
@@ -64,52 +50,30 @@ namespace UnityEngine
     {
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         public float speed = 1f;
-        public string currentState { get; private set; }
         public void SetFloat(string name, float value) => parameters[name] = value;
-        public void SetBool(string name, bool value) => parameters[name] = value;
-        public void SetInteger(string name, int value) => parameters[name] = value;
-        public void SetTrigger(string name) => parameters[name] = true;
-        public float GetFloat(string name) => parameters.TryGetValue(name, out var v) && v is float f ? f : 0f;
-        public void Play(string stateName, int layer = -1, float normalizedTime = 0) => currentState = stateName;
     }
 
     public class Animation : Behaviour
     {
-        public string clipName = "";
-        public bool playAutomatically = true;
         bool playing;
         public bool isPlaying => playing && isActiveAndEnabled;
         public bool Play() { playing = isActiveAndEnabled; return playing; }
-        public bool Play(string animation) { clipName = animation; return Play(); }
-        public void Stop() => playing = false;
     }
 
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
-
-    public class Canvas : Behaviour
-    {
-        public RenderMode renderMode;
-        public int sortingOrder;
-        public Camera worldCamera;
-    }
+    public class Canvas : Behaviour { }
 
     public class CanvasGroup : Behaviour
     {
         public float alpha = 1f;
-        public bool interactable = true, blocksRaycasts = true, ignoreParentGroups;
     }
 
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float gravityScale = 1f;
-        public bool isKinematic;
     }
 
     public class Rigidbody : Component
     {
-        public Vector3 velocity;
-        public bool isKinematic, useGravity = true;
         public void WakeUp() { }
     }
 
@@ -156,7 +120,6 @@ namespace UnityEngine
     {
         public float orthographicSize = 5f;
         public bool orthographic = true;
-        public Color backgroundColor = Color.black;
         public float aspect => (float)Screen.width / Screen.height;
 
         /// <summary>The first enabled active camera tagged MainCamera, else named "Main Camera", else the only one.</summary>
@@ -174,11 +137,6 @@ namespace UnityEngine
         {
             var p = transform.position; float h = orthographicSize * 2, w = h * aspect;
             return new Vector3(p.x + (s.x / Screen.width - 0.5f) * w, p.y + (s.y / Screen.height - 0.5f) * h, p.z + s.z);
-        }
-        public Vector3 WorldToScreenPoint(Vector3 v)
-        {
-            var p = transform.position; float h = orthographicSize * 2, w = h * aspect;
-            return new Vector3(((v.x - p.x) / w + 0.5f) * Screen.width, ((v.y - p.y) / h + 0.5f) * Screen.height, v.z - p.z);
         }
     }
 }

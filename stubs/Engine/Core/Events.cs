@@ -10,7 +10,6 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
     /// <summary>A call set up in a prefab: a method on a component (or object), with an optional fixed argument.</summary>
     internal sealed class PersistentCall
@@ -41,9 +40,6 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         internal List<PersistentCall> persistent = new List<PersistentCall>();
-        public int GetPersistentEventCount() => persistent.Count;
-        public string GetPersistentMethodName(int index) => persistent[index].method;
-        public Object GetPersistentTarget(int index) => persistent[index].target;
         internal void AddPersistent(Object target, string method, string arg) => persistent.Add(new PersistentCall { target = target, method = method, arg = arg });
 
         /// <summary>A copy with the persistent calls only (runtime listeners are not copied), targets remapped.</summary>
@@ -61,8 +57,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> calls = new List<UnityAction>();
         public void AddListener(UnityAction call) => calls.Add(call);
-        public void RemoveListener(UnityAction call) => calls.Remove(call);
-        public void RemoveAllListeners() => calls.Clear();
         public void Invoke()
         {
             InvokePersistent();
@@ -74,8 +68,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) => calls.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => calls.Remove(call);
-        public void RemoveAllListeners() => calls.Clear();
         public void Invoke(T0 arg0)
         {
             InvokePersistent(arg0);

@@ -1,7 +1,5 @@
 // Stand-in for the Unity engine API: MonoBehaviour, coroutines, yield instructions and Invoke.
-using System;
 using System.Collections;
-using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -23,17 +21,12 @@ namespace UnityEngine
             var e = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
             return Scheduler.Start(this, e, methodName);
         }
-        public void StopCoroutine(IEnumerator routine) => Scheduler.Stop(this, c => c.root == routine);
-        public void StopCoroutine(Coroutine routine) => Scheduler.Stop(this, c => c == routine);
         public void StopCoroutine(string methodName) => Scheduler.Stop(this, c => c.method == methodName);
         public void StopAllCoroutines() => Scheduler.Stop(this, c => true);
 
         public void Invoke(string methodName, float time) => Scheduler.AddInvoke(this, methodName, time, -1);
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Scheduler.AddInvoke(this, methodName, time, repeatRate);
         public void CancelInvoke() => Scheduler.CancelInvoke(this, null);
-        public void CancelInvoke(string methodName) => Scheduler.CancelInvoke(this, methodName);
-        public bool IsInvoking() => Scheduler.invokes.Any(i => i.owner == (object)this);
-        public bool IsInvoking(string methodName) => Scheduler.invokes.Any(i => i.owner == (object)this && i.method == methodName);
     }
 
     public class YieldInstruction { }
@@ -57,7 +50,6 @@ namespace UnityEngine
     }
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -65,26 +57,5 @@ namespace UnityEngine
         public object Current => null;
         public bool MoveNext() => keepWaiting;
         public virtual void Reset() { }
-    }
-
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        readonly float until;
-        public WaitForSecondsRealtime(float seconds) { until = Time.unscaledTime + seconds; }
-        public override bool keepWaiting => Time.unscaledTime < until;
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => !predicate();
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => predicate();
     }
 }

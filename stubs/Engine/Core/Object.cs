@@ -28,7 +28,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
 
         public static void Destroy(Object o, float t = 0f) { if (o) World.Destroy(o, t); }
-        public static void DestroyImmediate(Object o) { if (o) World.DestroyNow(o); }
         public static void DontDestroyOnLoad(Object o)
         {
             var go = o as GameObject ?? (o as Component)?.gameObject;
@@ -36,15 +35,9 @@ namespace UnityEngine
         }
 
         public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null, false, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Clone(original, parent, false, null);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Cloner.Clone(original, parent, worldPositionStays, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Cloner.Clone(original, null, false, (position, rotation));
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Cloner.Clone(original, parent, false, (position, rotation));
 
-        public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
         public static Object FindObjectOfType(Type t) => World.Find(t).FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object => World.Find(typeof(T)).Cast<T>().ToArray();
-        public static Object[] FindObjectsOfType(Type t) => World.Find(t).ToArray();
     }
 
     public sealed class GameObject : Object
@@ -56,10 +49,6 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
-        public GameObject(string name, params Type[] components) : this(name, false)
-        {
-            foreach (var t in components) AddComponent(t);
-        }
         internal GameObject(string name, bool asset)
         {
             this.name = name; this.asset = asset;
@@ -71,7 +60,6 @@ namespace UnityEngine
         public GameObject gameObject => this;
         public bool activeSelf => activeSelfFlag;
         public bool activeInHierarchy => !dead && activeSelfFlag && (transform.parent is Transform p ? p.gameObject.activeInHierarchy : !asset);
-        public bool CompareTag(string t) => tag == t;
 
         public void SetActive(bool value)
         {
@@ -97,7 +85,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(Type t) => comps.FirstOrDefault(c => t.IsInstanceOfType(c) && !c.dead);
-        public Component GetComponent(string typeName) => comps.FirstOrDefault(c => c.GetType().Name == typeName && !c.dead);
         public T[] GetComponents<T>() => comps.Where(c => c is T && !c.dead).Cast<T>().ToArray();
         public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -107,33 +94,7 @@ namespace UnityEngine
             Walk(this);
             return list.ToArray();
         }
-        public T GetComponentInParent<T>()
-        {
-            for (var t = transform; t != null; t = t.parent) { var c = t.gameObject.GetComponent<T>(); if (c != null) return c; }
-            return default;
-        }
-
-        public void SendMessage(string method, object value = null) => Messages.Send(this, method, value, true);
-        public void SendMessage(string method, object value, SendMessageOptions opt) => Messages.Send(this, method, value, opt == SendMessageOptions.RequireReceiver);
-        public void BroadcastMessage(string method, object value = null)
-        {
-            foreach (var g in GetComponentsInChildren<Transform>()) Messages.Send(g.gameObject, method, value, false);
-        }
-
-        /// <summary>The first active object with that name, or a path like "Canvas/Panel".</summary>
-        public static GameObject Find(string name)
-        {
-            if (name.Contains('/'))
-            {
-                var parts = name.TrimStart('/').Split('/', 2);
-                return World.Roots().Where(r => r.name == parts[0] && r.activeInHierarchy).Select(r => r.transform.Find(parts[1])).FirstOrDefault(t => t != null && t.gameObject.activeInHierarchy)?.gameObject;
-            }
-            return World.Objects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
-        }
-        public static GameObject FindWithTag(string tag) => World.Objects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
     }
-
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
     public class Component : Object
     {
@@ -141,17 +102,12 @@ namespace UnityEngine
         public GameObject gameObject => go;
         public Transform transform => go?.transform;
         public override string name { get => go?.name ?? base.name; set { if (go != null) go.name = value; } }
-        public string tag { get => go.tag; set => go.tag = value; }
         public bool CompareTag(string t) => go.tag == t;
         public T GetComponent<T>() => go.GetComponent<T>();
         public Component GetComponent(Type t) => go.GetComponent(t);
-        public Component GetComponent(string typeName) => go.GetComponent(typeName);
         public T[] GetComponents<T>() => go.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-        public void SendMessage(string method, object value = null) => go.SendMessage(method, value);
-        public void BroadcastMessage(string method, object value = null) => go.BroadcastMessage(method, value);
     }
 
     public class Behaviour : Component
@@ -194,12 +150,6 @@ namespace UnityEngine
             try { m.Invoke(target, m.GetParameters().Length == 0 ? null : new[] { arg }); }
             catch (Exception e) { Debug.LogException(e is TargetInvocationException t && t.InnerException != null ? t.InnerException : e); }
             return true;
-        }
-        internal static void Send(GameObject go, string name, object arg, bool require)
-        {
-            bool any = false;
-            foreach (var c in go.comps.OfType<MonoBehaviour>().ToArray()) any |= Call(c, name, arg, arg != null);
-            if (!any && require) Debug.LogError($"SendMessage {name} has no receiver!");
         }
     }
 }

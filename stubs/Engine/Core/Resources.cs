@@ -85,7 +85,6 @@ namespace UnityEngine
 
         /// <summary>Every asset of the type in the folder and its subfolders, ordered by path.</summary>
         public static T[] LoadAll<T>(string path) where T : Object => LoadAll(path, typeof(T)).Cast<T>().ToArray();
-        public static Object[] LoadAll(string path) => LoadAll(path, typeof(Object));
         public static Object[] LoadAll(string path, Type type)
         {
             var dir = Path.Combine(EngineHost.ResourcesPath, path.Trim('/'));
@@ -93,8 +92,6 @@ namespace UnityEngine
             return Directory.GetFiles(dir, "*", SearchOption.AllDirectories).Where(f => exts.Contains(Path.GetExtension(f).ToLowerInvariant()))
                 .OrderBy(f => f, StringComparer.Ordinal).Select(f => As(LoadFile(f), type)).Where(x => x != null).ToArray();
         }
-
-        public static void UnloadUnusedAssets() { }
     }
 
     /// <summary>Builds an inactive-in-world prefab asset from the XML prefab format (see the shared plan).</summary>

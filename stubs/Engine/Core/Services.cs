@@ -15,7 +15,6 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup => unscaledTime;
         public static int frameCount { get; private set; }
         internal static void Advance(float dt)
         {
@@ -25,7 +24,7 @@ namespace UnityEngine
         internal static void Reset() { timeScale = 1; deltaTime = unscaledDeltaTime = time = unscaledTime = 0; frameCount = 0; }
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Stationary, Ended }
 
     public struct Touch
     {
@@ -35,9 +34,9 @@ namespace UnityEngine
         public int tapCount { get; set; }
     }
 
-    public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, KeypadEnter = 271 }
+    public enum KeyCode { Return = 13, KeypadEnter = 271 }
 
-    public enum EventType { MouseDown = 0, MouseUp = 1, MouseDrag = 3, KeyDown = 4, KeyUp = 5, Repaint = 7, Layout = 8 }
+    public enum EventType { MouseDown = 0, KeyDown = 4, KeyUp = 5, Layout = 8 }
 
     /// <summary>The GUI event being processed; tests may set Event.current.</summary>
     public class Event
@@ -48,7 +47,6 @@ namespace UnityEngine
         public KeyCode keyCode { get; set; }
         public char character { get; set; }
         public bool isKey => type == EventType.KeyDown || type == EventType.KeyUp;
-        public bool isMouse => type == EventType.MouseDown || type == EventType.MouseUp || type == EventType.MouseDrag;
     }
 
     /// <summary>Input fed by EngineHost.Tap: press on one frame, release on the next unless another tap waits.</summary>
@@ -58,10 +56,6 @@ namespace UnityEngine
         static bool down, held, up;
         public static Vector3 mousePosition { get; private set; }
         public static bool GetMouseButtonDown(int button) => button == 0 && down;
-        public static bool GetMouseButton(int button) => button == 0 && held;
-        public static bool GetMouseButtonUp(int button) => button == 0 && up;
-        public static bool GetKeyDown(KeyCode key) => false;
-        public static bool anyKeyDown => down;
         public static int touchCount => held || up ? 1 : 0;
         public static Touch[] touches => touchCount == 0 ? new Touch[0] : new[] { GetTouch(0) };
         public static Touch GetTouch(int i) => new Touch { fingerId = 0, position = mousePosition, phase = down ? TouchPhase.Began : held ? TouchPhase.Stationary : TouchPhase.Ended, tapCount = 1 };
@@ -83,7 +77,7 @@ namespace UnityEngine
         public static void SetResolution(int w, int h, bool fullscreen) { width = w; height = h; }
     }
 
-    public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
+    public static class SleepTimeout { public const int NeverSleep = -1; }
 
     public static class Application
     {
@@ -116,8 +110,6 @@ namespace UnityEngine
         public static float Range(float min, float max) => min + (max - min) * value;
         public static float value => (float)(rng.Next(0, (1 << 24) + 1) / (double)(1 << 24));
         public static Vector3 insideUnitSphere { get { Vector3 v; do v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f)); while (v.sqrMagnitude > 1); return v; } }
-        public static Vector2 insideUnitCircle { get { Vector2 v; do v = new Vector2(Range(-1f, 1f), Range(-1f, 1f)); while (v.sqrMagnitude > 1); return v; } }
-        public static Vector3 onUnitSphere { get { Vector3 v; do v = insideUnitSphere; while (v.sqrMagnitude < 1e-4f); return v.normalized; } }
     }
 
     /// <summary>Values kept as "i:", "f:" or "s:" strings in a JSON file (EngineHost.PrefsPath).</summary>
@@ -144,8 +136,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) => Data[key] = "i:" + value.ToString(System.Globalization.CultureInfo.InvariantCulture);
         public static void SetFloat(string key, float value) => Data[key] = "f:" + value.ToString("R", System.Globalization.CultureInfo.InvariantCulture);
         public static void SetString(string key, string value) => Data[key] = "s:" + (value ?? "");
-        public static bool HasKey(string key) => Data.ContainsKey(key);
-        public static void DeleteKey(string key) => Data.Remove(key);
         public static void DeleteAll() => Data.Clear();
         public static void Save()
         {
@@ -162,16 +152,11 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
         public Type m_Type0, m_Type1, m_Type2;
         public RequireComponent(Type t0) { m_Type0 = t0; }
-        public RequireComponent(Type t0, Type t1) { m_Type0 = t0; m_Type1 = t1; }
-        public RequireComponent(Type t0, Type t1, Type t2) { m_Type0 = t0; m_Type1 = t1; m_Type2 = t2; }
     }
 }
 
@@ -180,7 +165,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public bool IsValid() => name != null;
     }
 
     public static class SceneManager
@@ -188,7 +172,6 @@ namespace UnityEngine.SceneManagement
         internal static string active;
         /// <summary>At the end of the frame: destroys every root not kept, then EngineHost.SceneBuilder(name).</summary>
         public static void LoadScene(string sceneName) => World.pendingScene = sceneName;
-        public static void LoadScene(int index) => LoadScene(index.ToString());
         public static Scene GetActiveScene() => new Scene { name = active ?? "" };
     }
 }

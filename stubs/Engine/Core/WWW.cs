@@ -13,7 +13,6 @@ namespace UnityEngine
         internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
         public void AddField(string fieldName, string value) => fields.Add(new KeyValuePair<string, string>(fieldName, value ?? ""));
         public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString(System.Globalization.CultureInfo.InvariantCulture));
-        public byte[] data => new FormUrlEncodedContent(fields).ReadAsByteArrayAsync().Result;
     }
 
     /// <summary>GET (url) or form POST (url, form), always through EngineHost.ServerProxy; without it the request fails at once.</summary>
@@ -63,11 +62,9 @@ namespace UnityEngine
         }
 
         public string url { get; }
-        public bool isDone => done;
         /// <summary>Null on success (2xx), else a message.</summary>
         public string error => done ? err : null;
         public string text => done ? Encoding.UTF8.GetString(data) : "";
-        public byte[] bytes => done ? data : new byte[0];
         /// <summary>A coroutine waiting on the request holds its frame until the answer (10 s at most a frame),
         /// so a session runs the same in game time whatever the network's speed.</summary>
         public override bool keepWaiting => !task.Wait(10000);

@@ -34,7 +34,6 @@ namespace UnityEngine
         {
             while (seconds > 1e-5f) { float dt = Math.Min(FrameTime, seconds); World.Frame(dt); seconds -= dt; }
         }
-        public static void Frame() => World.Frame(FrameTime);
         /// <summary>Queues a press at a screen position (pixels, origin bottom-left) for the next frame.</summary>
         public static void Tap(Vector2 screen) => Input.taps.Enqueue(screen);
         /// <summary>Sends OnApplicationQuit to every behaviour and saves PlayerPrefs.</summary>
@@ -59,7 +58,6 @@ namespace UnityEngine
         internal static string pendingScene;
 
         internal static void Register(GameObject g) => objects.Add(g);
-        internal static IEnumerable<GameObject> Objects() => objects.ToList();
         internal static IEnumerable<GameObject> Roots() => objects.Where(g => g.transform.parentT == null).ToList();
         internal static List<MonoBehaviour> Behaviours() => objects.SelectMany(g => g.comps.OfType<MonoBehaviour>()).ToList();
         internal static IEnumerable<Object> Find(Type t) => objects.Where(g => g.activeInHierarchy)

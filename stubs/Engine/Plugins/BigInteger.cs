@@ -10,7 +10,6 @@ public readonly struct BigInteger : System.IComparable<BigInteger>, System.IEqua
 
     BigInteger(Numeric value) { v = value; }
     public BigInteger(int value) { v = value; }
-    public BigInteger(long value) { v = value; }
     public BigInteger(double value) { v = new Numeric(value); }
     public BigInteger(string value) { v = Numeric.Parse(value, CultureInfo.InvariantCulture); }
 
@@ -23,21 +22,14 @@ public readonly struct BigInteger : System.IComparable<BigInteger>, System.IEqua
     }
 
     public static implicit operator BigInteger(int value) { return new BigInteger(value); }
-    public static implicit operator BigInteger(long value) { return new BigInteger(value); }
-    public static explicit operator BigInteger(float value) { return new BigInteger(value); }
-    public static explicit operator BigInteger(double value) { return new BigInteger(value); }
     public static explicit operator int(BigInteger value) { return (int)value.v; }
-    public static explicit operator long(BigInteger value) { return (long)value.v; }
     public static explicit operator float(BigInteger value) { return (float)value.v; }
-    public static explicit operator double(BigInteger value) { return (double)value.v; }
 
     public static BigInteger operator +(BigInteger a, BigInteger b) { return new BigInteger(a.v + b.v); }
-    public static BigInteger operator -(BigInteger a, BigInteger b) { return new BigInteger(a.v - b.v); }
     public static BigInteger operator *(BigInteger a, BigInteger b) { return new BigInteger(a.v * b.v); }
     public static BigInteger operator /(BigInteger a, BigInteger b) { return new BigInteger(a.v / b.v); }
     public static BigInteger operator %(BigInteger a, BigInteger b) { return new BigInteger(a.v % b.v); }
     public static BigInteger operator -(BigInteger a) { return new BigInteger(-a.v); }
-    public static BigInteger operator ++(BigInteger a) { return new BigInteger(a.v + 1); }
     public static BigInteger operator --(BigInteger a) { return new BigInteger(a.v - 1); }
     public static bool operator ==(BigInteger a, BigInteger b) { return a.v == b.v; }
     public static bool operator !=(BigInteger a, BigInteger b) { return a.v != b.v; }

@@ -5,9 +5,7 @@ namespace GoogleMobileAds.Api
 {
     public class AdRequest { }
     public class AdSize { }
-    public enum AdPosition { Top, Bottom, TopLeft, TopRight, BottomLeft, BottomRight, Center }
-    public class AdFailedToLoadEventArgs : EventArgs { public string Message { get; set; } }
-    public class CustomNativeTemplateAd { }
-    public class CustomNativeEventArgs : EventArgs { public CustomNativeTemplateAd nativeAd { get; set; } }
-    public class Reward : EventArgs { public string Type { get; set; } public double Amount { get; set; } }
+    public enum AdPosition { }
+    public class AdFailedToLoadEventArgs : EventArgs { }
+    public class CustomNativeEventArgs : EventArgs { }
 }

@@ -3,8 +3,8 @@ namespace GooglePlayGames { public interface TokenClient { } }
 
 namespace GooglePlayGames.BasicApi
 {
-    public enum CommonStatusCodes { Success = 0, InternalError = 8 }
-    public enum ResponseStatus { Success = 1, InternalError = -2 }
+    public enum CommonStatusCodes { }
+    public enum ResponseStatus { }
     public class PlayerStats { }
     public struct PlayGamesClientConfiguration { }
 }

@@ -27,16 +27,14 @@ namespace UnityEngine.UI
     {
         public class SliderEvent : UnityEvent<float> { }
         public SliderEvent onValueChanged = new SliderEvent();
-        float _min, _max = 1f, _value;
+        float _value;
 
-        public float minValue { get => _min; set { _min = value; Set(_value); } }
-        public float maxValue { get => _max; set { _max = value; Set(_value); } }
-        /// <summary>Clamped to min..max; a change invokes onValueChanged.</summary>
+        /// <summary>Clamped to 0..1; a change invokes onValueChanged.</summary>
         public float value { get => _value; set => Set(value); }
 
         void Set(float v)
         {
-            v = Mathf.Clamp(v, _min, _max);
+            v = Mathf.Clamp01(v);
             if (v == _value) return;
             _value = v;
             onValueChanged.Invoke(v);
