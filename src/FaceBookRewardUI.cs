@@ -9,6 +9,8 @@ public class FaceBookRewardUI : MonoBehaviour
     public int gold;
     void Awake() 
     {
+        if (!string.IsNullOrEmpty(PlayerPrefs.GetString("FACE_BOOK_REWARD")))
+            gameObject.SetActive(false);
         btn.onClick.AddListener( () => {
             OnClicked();
         });

@@ -9,7 +9,7 @@ public class MainUI : SingletonMonoBehaviour<MainUI> {
 	public Image backGround = null;
 
 	void Start(){
-		
+		backGround.sprite = Singleton<ScriptMgr>.Instance.GetSprite (SingletonMonoBehaviour<GameOption>.Instance.bg.ToString (), SpritesType.BG);
 	}
 
 	/// <summary>

@@ -38,6 +38,7 @@ public abstract class PlayerPrefsTimer : MonoBehaviour
         btn.enabled = false;
         SingletonMonoBehaviour<UnityAdsRewarded>.Instance.OnShowAds(() => {
             SingletonMonoBehaviour<AudioMgr>.Instance.EffectPlay("coin");
+            Singleton<QuestMgr>.Instance.Add(QuestType.WATCH_AD);
             // The lock is saved before Reward, so any reward code that reads the same key already
             // sees the new end time.
             timerUI.OnClicked();

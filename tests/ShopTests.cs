@@ -118,7 +118,8 @@ public class ShopTests
     [Fact]
     public void BackgroundsBuySwitchAndMoveTheAbility()
     {
-        var shell = Game.Start();
+        string prefs = Game.NewPrefs();
+        var shell = Game.Start(prefs);
         shell.Run("click BgShopBtn");
         Opt.AddGold(1000);
         Opt.AddDia(50);
@@ -135,6 +136,12 @@ public class ShopTests
         Assert.Equal("1", Game.Find<Image>("Canvas/BG").sprite.name);
         Assert.Equal(1f, P.info.att);
         Assert.Equal("사용중", Txt("BgBtn(Clone)/btn/text#2"));
+        shell.Run("quit");
+
+        // The next start shows the chosen picture, and the ability is applied once.
+        Game.Start(prefs);
+        Assert.Equal("1", Game.Find<Image>("Canvas/BG").sprite.name);
+        Assert.Equal(10f, P.info.gold);
     }
 
     [Fact]

@@ -241,7 +241,6 @@ public static class Scenes
     {
         var main = Add<MainUI>(c);
         main.backGround = bg;
-        bg.sprite = Singleton<ScriptMgr>.Instance.GetSprite(GameOption.Instance.bg.ToString(), SpritesType.BG);
         GameObject btn;
 
         // Shops. ProjMgrUI and QuestMgrUI sit on their openers: their badges show while closed.
@@ -336,7 +335,6 @@ public static class Scenes
         fbUI.url = "https://facebook.example/kicker";
         fbUI.type = RewardType.GOLD;
         fbUI.gold = 1000;
-        fb.SetActive(string.IsNullOrEmpty(PlayerPrefs.GetString("FACE_BOOK_REWARD")));
         Btn("Quit", etc, Add<GameOptionBtn>(etc).Quit, "종료");
 
         // First-run help (MainUI shows it until TUTO_MAIN is set).

@@ -1,5 +1,5 @@
 // Stand-in for the rewarded-video ad service: the ad "plays" at once and completes, or fails when
-// env KICK_ADS_FAIL=1 or a test sets UnityAdsRewarded.fail. A completed ad counts a WATCH_AD quest.
+// env KICK_ADS_FAIL=1 or a test sets UnityAdsRewarded.fail.
 using System;
 using UnityEngine;
 
@@ -15,7 +15,6 @@ public class UnityAdsRewarded : SingletonMonoBehaviour<UnityAdsRewarded>
             failed();
             return;
         }
-        Singleton<QuestMgr>.Instance.Add(QuestType.WATCH_AD);
         done();
     }
 }

@@ -119,7 +119,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public bool orthographic = true;
         public float aspect => (float)Screen.width / Screen.height;
 
         /// <summary>The first enabled active camera tagged MainCamera, else named "Main Camera", else the only one.</summary>

@@ -12,26 +12,19 @@ namespace UnityEngine
     {
         public static float timeScale = 1f;
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static int frameCount { get; private set; }
         internal static void Advance(float dt)
         {
-            frameCount++; unscaledDeltaTime = dt; deltaTime = dt * timeScale;
-            unscaledTime += dt; time += deltaTime;
+            frameCount++; deltaTime = dt * timeScale; time += deltaTime;
         }
-        internal static void Reset() { timeScale = 1; deltaTime = unscaledDeltaTime = time = unscaledTime = 0; frameCount = 0; }
+        internal static void Reset() { timeScale = 1; deltaTime = time = 0; frameCount = 0; }
     }
-
-    public enum TouchPhase { Began, Stationary, Ended }
 
     public struct Touch
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
 
     public enum KeyCode { Return = 13, KeypadEnter = 271 }
@@ -58,7 +51,7 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) => button == 0 && down;
         public static int touchCount => held || up ? 1 : 0;
         public static Touch[] touches => touchCount == 0 ? new Touch[0] : new[] { GetTouch(0) };
-        public static Touch GetTouch(int i) => new Touch { fingerId = 0, position = mousePosition, phase = down ? TouchPhase.Began : held ? TouchPhase.Stationary : TouchPhase.Ended, tapCount = 1 };
+        public static Touch GetTouch(int i) => new Touch { fingerId = 0, position = mousePosition };
         internal static void NextFrame()
         {
             // A queued tap presses on the very next frame, so `tap n` gives n presses in n frames.

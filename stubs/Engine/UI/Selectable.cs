@@ -1,6 +1,5 @@
 // Stand-in for the engine's UI controls (Selectable, Button, Slider, InputField): state and events, no drawing.
 using UnityEngine.Events;
-using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
@@ -15,12 +14,6 @@ namespace UnityEngine.UI
     {
         public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
-
-        /// <summary>A press: invokes onClick when the button is active, enabled and interactable.</summary>
-        public void OnPointerClick(PointerEventData eventData)
-        {
-            if (IsActive() && IsInteractable()) onClick.Invoke();
-        }
     }
 
     public class Slider : Selectable
@@ -43,9 +36,7 @@ namespace UnityEngine.UI
 
     public class InputField : Selectable
     {
-        public Text textComponent;
         string _text = "";
-        /// <summary>The typed text, shown in textComponent when there is one.</summary>
-        public string text { get => _text; set { _text = value ?? ""; if (textComponent != null) textComponent.text = _text; } }
+        public string text { get => _text; set => _text = value ?? ""; }
     }
 }
