@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Background music and effect sounds. The on/off switch and both volumes are kept in PlayerPrefs;
+/// Background music (Resources "Sound/bgm", looping) and effect sounds. The on/off switch and both volumes are kept in PlayerPrefs;
 /// while sound is off both sources are muted and no effect is played.
 /// </summary>
 public class AudioMgr : SingletonMonoBehaviour<AudioMgr> {
@@ -20,6 +20,10 @@ public class AudioMgr : SingletonMonoBehaviour<AudioMgr> {
 		bgAudio.volume = PlayerPrefs.GetFloat ("BG_VOLUME", 1f);
 		effectAudio.volume = PlayerPrefs.GetFloat ("EFF_VOLUME", 1f);
 		Mute ();
+
+		bgAudio.clip = Resources.Load<AudioClip> ("Sound/bgm");
+		bgAudio.loop = true;
+		bgAudio.Play ();
 	}
 
 	public bool IsAudioOn(){

@@ -1,17 +1,14 @@
-using System.Numerics;
 using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
 /// The find box shown after fever: it shows the gold gathered in the in-game box, and its button
-/// adds that gold to GameOption and empties the box.
+/// adds the gold the box holds at the click to GameOption and empties the box.
 /// </summary>
 public class FindBoxUI : MonoBehaviour
 {
     public Text goldStr;
     public Button btn;
-    BigInteger gold;
-
     void Awake()
     {
         btn.onClick.AddListener(() => OnClicked());
@@ -19,14 +16,13 @@ public class FindBoxUI : MonoBehaviour
 
     void OnEnable()
     {
-        gold = SingletonMonoBehaviour<GameMgr>.Instance.GetIngameInfo().gold;
-        goldStr.text = gold.ToString();
+        goldStr.text = SingletonMonoBehaviour<GameMgr>.Instance.GetIngameInfo().gold.ToString();
     }
 
     void OnClicked()
     {
         SingletonMonoBehaviour<AudioMgr>.Instance.OnButtonClicked();
-        SingletonMonoBehaviour<GameOption>.Instance.AddGold(gold);
+        SingletonMonoBehaviour<GameOption>.Instance.AddGold(SingletonMonoBehaviour<GameMgr>.Instance.GetIngameInfo().gold);
         SingletonMonoBehaviour<GameMgr>.Instance.FindBox();
         gameObject.SetActive(false);
     }

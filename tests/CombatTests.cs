@@ -99,6 +99,11 @@ public class CombatTests
         var box = Gm.GetIngameInfo().gold;
         Assert.True(box > 0);
         Assert.Contains("FindBox/gold: " + box, shell.Run("show FindBox"));
+        // Auto attacks go on while the panel is open; ok pays what the box holds at the click.
+        P.info.autoAttTime = 0.5f;
+        shell.Run("step 5");
+        Assert.True(Gm.GetIngameInfo().gold > box);
+        box = Gm.GetIngameInfo().gold;
         var gold = GameOption.Instance.gold;
         shell.Run("click FindBox/ok");
         Assert.Equal(gold + box, GameOption.Instance.gold);

@@ -29,6 +29,7 @@ public class StartTests
         string prefs = Game.NewPrefs();
         var shell = Game.Start(prefs);
         var audio = SingletonMonoBehaviour<AudioMgr>.Instance;
+        Assert.True(audio.bgAudio.isPlaying && audio.bgAudio.loop && !audio.bgAudio.mute);
         shell.Run("click OptionBtn");
         shell.Run("click SoundOnOff");
         shell.Run("click EffectOnOff");
@@ -39,6 +40,7 @@ public class StartTests
         shell.Run("slide EffVolume 0.6");
         Assert.Equal(0.3f, audio.bgAudio.volume);
         Assert.Equal(0.6f, audio.effectAudio.volume);
+        Assert.True(audio.bgAudio.mute);
 
         // Effects off: taps still hit, but no damage text shows; back on, they show again.
         shell.Run("click Option/close");

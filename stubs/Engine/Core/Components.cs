@@ -42,7 +42,8 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1f;
         public bool mute, loop;
-        public void Play() { }
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = clip != null; }
         public void PlayOneShot(AudioClip c, float volumeScale = 1f) { }
     }
 
