@@ -1,24 +1,12 @@
-// Stand-in for the Unity engine API: assets (Sprite, Texture2D, AudioClip, TextAsset) and built-in components.
+// Stand-in for the Unity engine API: assets (Sprite, AudioClip, TextAsset) and built-in components.
 using System.Collections.Generic;
 using System.Text;
 
 namespace UnityEngine
 {
-    public class Texture2D : Object
-    {
-        public int width, height;
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-    }
+    public class Sprite : Object { }
 
-    public class Sprite : Object
-    {
-        public Texture2D texture;
-    }
-
-    public class AudioClip : Object
-    {
-        public float length;
-    }
+    public class AudioClip : Object { }
 
     public class TextAsset : Object
     {

@@ -52,16 +52,8 @@ namespace UnityEngine
             switch (Path.GetExtension(file).ToLowerInvariant())
             {
                 case ".prefab": o = PrefabLoader.Load(file, name); break;
-                case ".png":
-                    var b = File.ReadAllBytes(file);
-                    int W(int at) => b.Length >= at + 4 ? b[at] << 24 | b[at + 1] << 16 | b[at + 2] << 8 | b[at + 3] : 0;
-                    o = new Sprite { name = name, texture = new Texture2D(W(16), W(20)) { name = name } };
-                    break;
-                case ".wav":
-                    var w = File.ReadAllBytes(file);
-                    int rate = w.Length >= 32 ? BitConverter.ToInt32(w, 28) : 0;
-                    o = new AudioClip { name = name, length = rate > 0 ? (w.Length - 44) / (float)rate : 0 };
-                    break;
+                case ".png": o = new Sprite { name = name }; break;
+                case ".wav": o = new AudioClip { name = name }; break;
                 default: o = new TextAsset(File.ReadAllBytes(file)) { name = name }; break;
             }
             return cache[file] = o;
@@ -70,7 +62,6 @@ namespace UnityEngine
         static Object As(Object o, Type t)
         {
             if (o == null || t.IsInstanceOfType(o)) return o;
-            if (o is Sprite s && t == typeof(Texture2D)) return s.texture;
             if (o is GameObject g && typeof(Component).IsAssignableFrom(t)) return g.GetComponent(t);
             return null;
         }

@@ -5,23 +5,14 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public enum Ease { Linear, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic }
+    public enum Ease { OutQuad, OutCubic }
 
     public abstract class Tween
     {
         internal Ease ease = Ease.OutQuad;
         internal abstract bool Step(float dt);
 
-        internal static float Eval(Ease e, float t) => e switch
-        {
-            Ease.Linear => t,
-            Ease.InQuad => t * t,
-            Ease.InOutQuad => t < 0.5f ? 2 * t * t : 1 - 2 * (1 - t) * (1 - t),
-            Ease.InCubic => t * t * t,
-            Ease.OutCubic => 1 - (1 - t) * (1 - t) * (1 - t),
-            Ease.InOutCubic => t < 0.5f ? 4 * t * t * t : 1 - 4 * (1 - t) * (1 - t) * (1 - t),
-            _ => 1 - (1 - t) * (1 - t),
-        };
+        internal static float Eval(Ease e, float t) => e == Ease.OutCubic ? 1 - (1 - t) * (1 - t) * (1 - t) : 1 - (1 - t) * (1 - t);
     }
 
     public class Tweener : Tween
