@@ -33,10 +33,10 @@ public class AdBuffCollTimeUI : MonoBehaviour
     {
         SingletonMonoBehaviour<AudioMgr>.Instance.OnButtonClicked();
         // Clicking flips between showing the basic value and the buff value, whatever the timer
-        // state.
+        // state; the multiplier in force (value) does not change.
         isClicked = !isClicked;
-        value = isClicked ? script.basicValue : script.value;
-        valueStr.text = string.Format("x{0}", value.ToString("N1"));  
+        float shown = isClicked ? script.basicValue : script.value;
+        valueStr.text = string.Format("x{0}", shown.ToString("N1"));  
     }
 
     public float Get()

@@ -43,8 +43,8 @@ public class BgUI : MonoBehaviour {
         btnStr.text = "사용중";
         btnImage.color = Color.blue;
         int currBg = GameOption.Instance.bg;
-        // Removes the stat bonus of the background currently in use. Nothing here adds this
-        // background's bonus, and the selection changes only after the removal.
+        // MainUI.ChangeBG above added this background's bonus; this removes the one of the
+        // background in use until now (the same one when it is clicked again).
         SetAbility(currBg, -1);
         GameOption.Instance.SetBG(script.index);
     }

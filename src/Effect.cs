@@ -134,6 +134,7 @@ public class Effect : MonoBehaviour
     /// </summary>
     public void ReleaseObject()
     {
+        CancelInvoke();
         if (owner != null)
         {
             SingletonMonoBehaviour<EffectMgr>.Instance.RemoveOwnerEff(this);

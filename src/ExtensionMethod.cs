@@ -62,7 +62,7 @@ public static class ExtensionMethod{
     ///</summary>
     public static string ToCalcValueFloat(this float value) {
         string str = string.Empty;
-        int _value = System.Convert.ToInt32(value);
+        System.Numerics.BigInteger _value = new System.Numerics.BigInteger(value);
         int cnt = -1;
         
         while (true) {
@@ -84,7 +84,7 @@ public static class ExtensionMethod{
             
             t = value;
             while (modLength > 0) {
-                mod = t % 10;
+                mod = Mathf.Floor(t % 10);
                
                 t /= 10;
                 modLength--;

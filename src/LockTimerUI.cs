@@ -50,7 +50,7 @@ public class LockTimerUI : MonoBehaviour
         bool isCheck = !string.IsNullOrEmpty(time);
 
         // Init may be called from a parent's Awake before this Awake has run, leaving btn unset.
-        if (btn == null && connectBtn) btn = GetComponent<Button>();
+        if (btn == null) btn = GetComponent<Button>();
 
         btn.enabled = !isCheck;
 

@@ -39,8 +39,8 @@ public class ProjChain1 : Projectile
         }
         else
         {
-            FindDest();
             index = 0;
+            FindDest();
         }
         LaunchEffect();
     }
@@ -134,7 +134,7 @@ public class ProjChain1 : Projectile
         chainInfo.id = collchar.uniqueId;
         chainInfo.position = collchar.position;
 
-        if (false == findList.Contains(chainInfo))
+        if (false == findList.Exists(f => f.id == chainInfo.id))
         {
             findList.Add(chainInfo);
         }

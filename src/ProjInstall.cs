@@ -28,10 +28,9 @@ public class ProjInstall : Projectile
         {
             transform.position = owner.targetPosition;
         }
-
-        // This overwrites the choice above and needs at least one entry in targetList, else it
-        // throws.
-        transform.position = owner.targetList[0].position;
+        // Otherwise the area goes on the first target, when there is one.
+        else if (owner.targetList.Count > 0)
+            transform.position = owner.targetList[0].position;
 
         // isPositionZero wins over every other placement.
         if (script.isPositionZero)

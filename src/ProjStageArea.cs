@@ -23,8 +23,8 @@ public class ProjStageArea : Projectile
 
         Invoke("ReleaseObject", time);
 
-        // targetPosition is only ever the default zero vector here, so this heads toward the
-        // origin.
+        // Heads for the owner's target, the point it is turned to face below.
+        targetPosition = owner.targetPosition;
         Vector3 v = targetPosition - transform.position;
         viewDir = v.normalized;
         transform.rotation = Util.GetQuaternionToDest(position, owner.targetPosition);

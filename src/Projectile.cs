@@ -77,6 +77,8 @@ public class Projectile : MonoBehaviour
 
         if (script.isOwnerRot)
             transform.rotation = _owner.transform.rotation;
+        else
+            transform.rotation = Quaternion.identity;
 
         // Rotation is applied before the position and offset so the local Translate below uses the
         // final facing.

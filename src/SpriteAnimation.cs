@@ -23,6 +23,7 @@ public class SpriteAnimation : MonoBehaviour
     void OnDisable()
     {
         sp.sprite = arr[0];
+        index = 0;
         time = timeInit;
     }
 

@@ -81,7 +81,7 @@ public class UpdateDB : SingletonMonoBehaviour<UpdateDB>
             }
             else
             {
-                Debug.Log(www.error);
+                Debug.Log(www.text);
             }
         }
     }

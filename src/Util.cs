@@ -319,7 +319,7 @@ public static class Util
             }
 
         }
-        list.Capacity = count;
+        list.Capacity = list.Count + count;
         for (int i = 0; i < count; i++)
             list.Add(result[i]);
     }
@@ -330,8 +330,8 @@ public static class Util
     public static Quaternion GetDotVector(Vector3 p1, Vector3 p2) {
         float dz = p1.z - p2.z;
         float dx = p1.x - p2.x;
-        //(z,x)
-        float theta = Mathf.Atan2(dz, dx) * Mathf.Rad2Deg;
+        //(x,z)
+        float theta = Mathf.Atan2(dx, dz) * Mathf.Rad2Deg;
 
         return Quaternion.Euler(0f, theta, 0f); // y방향으로 계산
     }

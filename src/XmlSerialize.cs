@@ -50,7 +50,7 @@ public class XmlSerialize
        
         FieldInfo[] fieldinfos = typeof(T).GetFields();
         foreach (XmlNode xmlnode in xmlNodeFirstList) {
-            XmlNodeList xmlNodeList = xmlnode.ChildNodes;
+            XmlNodeList xmlNodeList = xmlnode.SelectNodes("*");
             T script = new T();
             for (int i = 0; i < xmlNodeList.Count; i++) {
                 XmlElement element =xmlNodeList[i] as XmlElement;

@@ -30,7 +30,7 @@ public class LibraryTests
         Directory.CreateDirectory(Path.Combine(dir, "Xml"));
         // Element i fills field i whatever it is called; its value is in the attribute of its own name.
         File.WriteAllText(Path.Combine(dir, "Xml", "rows.xml"),
-            "<Root><info><name name=\"7\"/><index index=\"발차기\"/></info><info><a a=\"8\"/></info></Root>");
+            "<Root><info><name name=\"7\"/><!-- note --><index index=\"발차기\"/></info><info><a a=\"8\"/></info></Root>");
         var rows = new List<Row>();
         try
         {
@@ -67,6 +67,17 @@ public class LibraryTests
         Assert.Equal("1A", new BigInteger(1034).ToCalcValueBigInteger());
         Assert.Equal("12.3B", new BigInteger(12345678).ToCalcValueBigInteger());
         Assert.Equal("2.5A", 2500f.ToCalcValueFloat());
+        Assert.Equal("1.9A", 1999.7f.ToCalcValueFloat());
+        Assert.Equal("5C", 5e9f.ToCalcValueFloat());
+    }
+
+    [Fact]
+    public void UtilTurnsToFaceTheTarget()
+    {
+        // Yaw about Y: a target on +x turns the forward (+z) axis to +x.
+        Vector3 r = Util.GetDotVector(new Vector3(1, 0, 0), Vector3.zero) * Vector3.forward;
+        Assert.Equal(1f, r.x, 4);
+        Assert.Equal(0f, r.z, 4);
     }
 
     class Probe : State

@@ -242,6 +242,10 @@ public class ShopTests
         var shell = Game.Start(prefs);
         var buffs = AdBuffCollTimeMgr.Instance;
         Assert.Equal(1f, buffs.Get(AdBuffType.GOLD));
+        // Clicking the buff's label only flips what it shows; no buff without the ad.
+        shell.Run("click AdBuffCollTimeUI(Clone)#1");
+        shell.Run("click AdBuffCollTimeUI(Clone)#1");
+        Assert.Equal(1f, buffs.Get(AdBuffType.GOLD));
         shell.Run("click AdBuffShopBtn");
         shell.Run("click AdBuffBtn(Clone)/btn#1");
         shell.Run("step 1");
