@@ -2,12 +2,11 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Damage text (effect 0): shows the text in its colour, larger for a critical, and floats up until
-/// the effect's life ends.
+/// Damage text (effect 0): shows the text in its colour, larger for a critical; the prefab's
+/// MoveAnimation floats it up until the effect's life ends.
 /// </summary>
 public class DamageTextUI : MonoBehaviour
 {
-    public float speed = 1f;
     Text text;
 
     void Awake()
@@ -20,10 +19,5 @@ public class DamageTextUI : MonoBehaviour
         text.text = str;
         text.color = color;
         transform.localScale = cri ? Vector3.one * 1.5f : Vector3.one;
-    }
-
-    void Update()
-    {
-        transform.position += Vector3.up * speed * Time.deltaTime;
     }
 }

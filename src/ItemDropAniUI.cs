@@ -2,11 +2,11 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Dropped item (effect 4): shows the item's sprite where it dropped and floats up.
+/// Dropped item (effect 4): shows the item's sprite where it dropped; the prefab's
+/// MoveAnimation floats it up.
 /// </summary>
 public class ItemDropAniUI : MonoBehaviour
 {
-    public float speed = 1f;
     Image image;
 
     void Awake()
@@ -18,10 +18,5 @@ public class ItemDropAniUI : MonoBehaviour
     {
         image.sprite = s;
         transform.position = position;
-    }
-
-    void Update()
-    {
-        transform.position += Vector3.up * speed * Time.deltaTime;
     }
 }
