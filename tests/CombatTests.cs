@@ -3,7 +3,8 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
 
-// J2, J3, J4, J10, J16 and the combat rules (damage, buffs, skills, pools), through the host.
+// Taps, auto attack, fever, helpers and the ad npc, and the combat rules (damage, buffs, skills,
+// pools), through the host.
 public class CombatTests
 {
     static GameMgr Gm => SingletonMonoBehaviour<GameMgr>.Instance;

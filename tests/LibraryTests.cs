@@ -7,7 +7,7 @@ using Vector3 = UnityEngine.Vector3;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// J23: the library calls the scripts share.
+// The library calls the scripts share.
 public class LibraryTests
 {
     public class Row { public int index; public string name; }

@@ -7,7 +7,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// Issue 3: every table, row, prefab, sprite and sound that the data and the code name is in
+// Every table, row, prefab, sprite and sound that the data and the code name is in
 // Assets/Resources.
 public class ResourcesTests
 {

@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
-// J18-J21: account, ranking, PvP and the service buttons, against the game server stand-in started
+// Account, ranking, PvP and the service buttons, against the game server stand-in started
 // in-process on loopback (the engine's WWW reaches it as its proxy).
 public class ServerTests : IDisposable
 {

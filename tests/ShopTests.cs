@@ -5,8 +5,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J5-J9, J11-J15, the J16/J21 remainders: shops, potions, quests, timers and ad rewards, through the
-// host's main scene; then the rules they rest on.
+// Shops, potions, quests, timers and ad rewards, through the host's main scene; then the rules
+// they rest on.
 public class ShopTests
 {
     static GameOption Opt => GameOption.Instance;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J1, J17, J22: the start, the settings and the first-run help, through the host.
+// The start, the settings and the first-run help, through the host.
 public class StartTests
 {
     [Fact]
