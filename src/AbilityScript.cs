@@ -12,13 +12,13 @@ public class AbilityScript
     }
 
     /// <summary>
-    /// Copies all three fields, which are value types, so the copy changes independently of dest. A
-    /// null dest throws.
+    /// Copies all three fields, which are value types, so the copy changes independently of source.
+    /// A null source throws.
     /// </summary>
-    public AbilityScript(AbilityScript dest)
+    public AbilityScript(AbilityScript source)
     {
-        type = dest.type;
-        value = dest.value;
-        add = dest.add;
+        type = source.type;
+        value = source.value;
+        add = source.add;
     }
 }

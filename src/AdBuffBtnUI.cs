@@ -28,7 +28,7 @@ public class AdBuffBtnUI : PlayerPrefsTimer
         valueStr.text = string.Format("x{0}", script.value.ToString("N1"));    
         type = script.type;
         // A 600-second lock, replacing the base default of 900.
-        time = 600f;
+        time = Define.AD_BUFF_TIME;
         // AdBuffCollTimeUI builds the same key and reads the end time stored here to tell whether
         // the buff is running.
         str = string.Format("AdBuffType{0}", type);

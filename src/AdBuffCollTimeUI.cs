@@ -11,7 +11,7 @@ public class AdBuffCollTimeUI : MonoBehaviour
     public Image closeImage;
     float value = 0;
     float buffvalue = 0;
-    bool timecheck;
+    bool isRunning;
     DateTime lastDateTime;
     public string str;
     private AdBuffScript script;
@@ -59,18 +59,18 @@ public class AdBuffCollTimeUI : MonoBehaviour
     {
         // LockTimerUI writes this key; an empty string means no end time is stored.
         string time =  PlayerPrefs.GetString(str);
-        bool isCheck = !string.IsNullOrEmpty(time);
+        bool hasEndTime = !string.IsNullOrEmpty(time);
 
-        if (isCheck)
+        if (hasEndTime)
         {
             // Parsed in the current culture, the same one DateTime.ToString used when the value
             // was written.
             lastDateTime = DateTime.Parse(time);
-            timecheck = true;
+            isRunning = true;
             value = buffvalue;
         }
 
-        closeImage.enabled = !isCheck;
+        closeImage.enabled = !hasEndTime;
         valueStr.text = string.Format("x{0}", value.ToString("N1"));
     }
 
@@ -89,7 +89,7 @@ public class AdBuffCollTimeUI : MonoBehaviour
     /// </summary>
     public void EndTime()
     {
-        timecheck = false;
+        isRunning = false;
         closeImage.enabled = true;
         value = script.basicValue;
         valueStr.text = string.Format("x{0}", value.ToString("N1"));
@@ -97,7 +97,7 @@ public class AdBuffCollTimeUI : MonoBehaviour
 
     void Update()
     {
-        if (timecheck)
+        if (isRunning)
         {
             CheckTime();
         }

@@ -24,14 +24,14 @@ public class ArrRandPosTimeEffect : MonoBehaviour
         {
             for (int i = 0; i < effects.Length; i++)
             {
-                var move = effects[i];
-                move.gameObject.SetActive(true);
+                var effect = effects[i];
+                effect.gameObject.SetActive(true);
 
                 var position = Vector3.zero;
                 position.x = Util.Rand(min.x, max.x);
                 position.y = Util.Rand(min.y, max.y);
                 position.z = Util.Rand(min.z, max.z);
-                move.transform.position = position;
+                effect.transform.position = position;
                 var wait = Util.Rand(0f, 0.3f);
                 yield return new WaitForSeconds(wait);
             }

@@ -56,7 +56,7 @@ public class BaseCharacter : MonoBehaviour
     [HideInInspector]
     public SpriteRenderer[] spriteArr;
 
-    protected CharacterStateMgr stageMgr;
+    protected CharacterStateMgr stateMgr;
     [HideInInspector]
     public Rigidbody2D rb;
     [HideInInspector]
@@ -717,8 +717,8 @@ public class BaseCharacter : MonoBehaviour
     /// </summary>
     protected virtual void Awake()
 	{
-        stageMgr = new CharacterStateMgr(this);
-        stageMgr.Initialize();
+        stateMgr = new CharacterStateMgr(this);
+        stateMgr.Initialize();
 
         //Skill Effect
         buffMgr = GetComponent<BuffMgr>();
@@ -764,13 +764,13 @@ public class BaseCharacter : MonoBehaviour
     }
     public CharState CurrState()
     {
-        return stageMgr.currIndex;
+        return stateMgr.currIndex;
     }
     protected virtual void Update()
     {
-        if (null != stageMgr)
+        if (null != stateMgr)
         {
-            stageMgr.Update();
+            stateMgr.Update();
         }
 
         if (null != info)
@@ -873,7 +873,7 @@ public class BaseCharacter : MonoBehaviour
         {
             return false;
         }
-        stageMgr.ChangeState(state, ar);
+        stateMgr.ChangeState(state, ar);
         return true;
     }
 

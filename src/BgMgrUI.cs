@@ -11,13 +11,13 @@ public class BgMgrUI : SingletonMonoBehaviour<BgMgrUI> {
 	/// </summary>
 	void Awake()
     {
-        List<BackGroundScript> sptips = Singleton<ScriptMgr>.Instance.BackGroundScript;
-        for(int i = 0; i < sptips.Count; ++i)
+        List<BackGroundScript> scripts = Singleton<ScriptMgr>.Instance.BackGroundScript;
+        for(int i = 0; i < scripts.Count; ++i)
         {
             GameObject go = Resource.Instance.Instantiate("UI/BgBtn");
             go.transform.SetParent(parent, false);
             BgUI ui = go.GetComponent<BgUI>();
-            ui.Init(sptips[i]);
+            ui.Init(scripts[i]);
             uis.Add(ui);
         }
     }

@@ -60,8 +60,8 @@ public class BgUI : MonoBehaviour {
         }
 
         Player player = GameMgr.Instance.GetPlayer();
-        var tips = script.list[0];
-        Singleton<ItemUpstateMgr>.Instance.UpState(player, tips.type, tips.value, multi);
+        var ability = script.list[0];
+        Singleton<ItemUpstateMgr>.Instance.UpState(player, ability.type, ability.value, multi);
     }
 
     public void Ready()

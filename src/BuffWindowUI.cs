@@ -11,7 +11,7 @@ public class BuffWindowUI : MonoBehaviour {
 	[HideInInspector] public int index;
 	public float value;
 	float time;
-	bool timer = false;
+	bool isCounting = false;
 
 	float setTime;
 
@@ -42,20 +42,20 @@ public class BuffWindowUI : MonoBehaviour {
 		setTime = time;
 		image.sprite = _image;
 
-		timer = true;
+		isCounting = true;
 
 		// A time of -1 means a permanent icon that never counts down or releases itself.
 		if (time == -1) {
-			timer = false;
+			isCounting = false;
 		}
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		if (timer) {
+		if (isCounting) {
 			time -= Time.deltaTime;
 			if (time <= 0) {
-				timer = false;
+				isCounting = false;
 				// Removed from the manager's list before pool release, so Active never finds an
 				// icon that has been pooled.
 				SingletonMonoBehaviour<WindowBuffMgrUI>.Instance.DeActive (this);
@@ -66,6 +66,6 @@ public class BuffWindowUI : MonoBehaviour {
 	}
 
 	void OnDisable(){
-		timer = false;
+		isCounting = false;
 	}
 }

@@ -22,7 +22,7 @@ public class CanvesGroupAlpha : MonoBehaviour
     {
         if (isFading) return;
         isFading = true;
-        StartCoroutine( StartFadeIn() );
+        StartCoroutine( FadeOut() );
     }
 
     void OnDisable()
@@ -31,7 +31,7 @@ public class CanvesGroupAlpha : MonoBehaviour
         isFading = false;
     }
 
-    IEnumerator StartFadeIn()
+    IEnumerator FadeOut()
     {
         canvasGroup.alpha = 1;
         while(true)

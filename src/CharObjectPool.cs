@@ -21,8 +21,8 @@ public class CharObjectPool : ObjectPool
     public override GameObject GetObject()
     {
         GameObject obj = base.GetObject();
-        BaseCharacter effect = obj.GetComponent<BaseCharacter>();
-        effect.scriptIndex = scriptIndex;
+        BaseCharacter character = obj.GetComponent<BaseCharacter>();
+        character.scriptIndex = scriptIndex;
         return obj;
     }
 
@@ -47,8 +47,8 @@ public class CharObjectPool : ObjectPool
                 _inUse.RemoveAt(0);
                 continue;
             }
-            BaseCharacter script = _inUse[0].GetComponent<BaseCharacter>();
-            script.ReleaseObject();
+            BaseCharacter character = _inUse[0].GetComponent<BaseCharacter>();
+            character.ReleaseObject();
         }
     }
 }

@@ -10,7 +10,7 @@ public class CharacterRandMove : MonoBehaviour
     public float speed;
     float time;
 
-    Quaternion v3Rotation;
+    Quaternion targetRotation;
     Vector3 view = Vector3.forward;
     void Update()
     {
@@ -26,16 +26,16 @@ public class CharacterRandMove : MonoBehaviour
 
         // Turns only 10 percent of the way each frame, so turning speed depends on frame rate
         // while movement follows the new heading at once.
-        transform.rotation = Quaternion.Lerp( transform.rotation , v3Rotation , 0.1f);
+        transform.rotation = Quaternion.Lerp( transform.rotation , targetRotation , 0.1f);
     }
 
     void Rotate()
     {
-        v3Rotation = Quaternion.Euler( 0 , Util.Rand( 0 , 360 ) , 0);
+        targetRotation = Quaternion.Euler( 0 , Util.Rand( 0 , 360 ) , 0);
 
         Vector3 dir = Vector3.forward;
 
-        view = v3Rotation * dir;
+        view = targetRotation * dir;
     }
 
 }

@@ -29,16 +29,16 @@ public class EffectArrActive : MonoBehaviour
 
             var wait = Util.Rand(0f, 0.3f);
             yield return new WaitForSeconds(wait);
-            var move = effects[index];
+            var effect = effects[index];
 
             if (isRandPos)
             {
                 var pos = Random.insideUnitSphere * radius;
                 pos.z = 0;
-                move.transform.localPosition = pos;
+                effect.transform.localPosition = pos;
             }
 
-            move.SetActive(true);
+            effect.SetActive(true);
             index++;
         }
     }

@@ -63,10 +63,7 @@ public class EffectMgr : SingletonMonoBehaviour<EffectMgr>
             return;
         }
 
-        var index = 0;
-        var eff = CreateEffect(index);
-
-        var script = Singleton<ScriptMgr>.Instance.GetEffect(index);
+        var eff = CreateEffect(EffDefine.ATT_TEXT);
         eff.Initialize(parent);
         var attText = eff.GetComponent<DamageTextUI>();
         attText.Set(str, color, cri);
@@ -160,11 +157,10 @@ public class EffectMgr : SingletonMonoBehaviour<EffectMgr>
             return;
         }
 
-        var index = 2;
-        var eff = CreateEffect(index);
+        var eff = CreateEffect(EffDefine.DROP_GOLD);
         eff.Initialize(position);
-        var item = eff.GetComponent<EffectDropGold>();
-        item.Init(position, type, func);
+        var dropGold = eff.GetComponent<EffectDropGold>();
+        dropGold.Init(position, type, func);
     }
 
     /// <summary>
@@ -178,11 +174,10 @@ public class EffectMgr : SingletonMonoBehaviour<EffectMgr>
             return;
         }
 
-        var index = 2;
-        var eff = CreateEffect(index);
+        var eff = CreateEffect(EffDefine.DROP_GOLD);
         eff.Initialize(position);
-        var item = eff.GetComponent<MyCollectingEffectController>();
-        item.Init(position, func, type);
+        var collect = eff.GetComponent<MyCollectingEffectController>();
+        collect.Init(position, func, type);
     }
 
     public void LaunchItemDrop(Sprite s, Vector3 position)
@@ -192,11 +187,10 @@ public class EffectMgr : SingletonMonoBehaviour<EffectMgr>
             return;
         }
 
-        var index = 4;
-        var eff = CreateEffect(index);
+        var eff = CreateEffect(EffDefine.DROP_ITEM);
         eff.Initialize(position);
-        var eff2 = eff.GetComponentInChildren<ItemDropAniUI>();
-        eff2.Init(s, position);
+        var dropAni = eff.GetComponentInChildren<ItemDropAniUI>();
+        dropAni.Init(s, position);
     }
 
 }

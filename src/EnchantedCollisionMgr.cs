@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class EnchantedCollisionMgr : MonoBehaviour
 {
-    SphereCollider s;
+    SphereCollider sphereCollider;
 
     void Awake()
     {
-        s = gameObject.AddComponent<SphereCollider>();
-        s.enabled = false;
-        s.center = new Vector3(0, 1f, 0f);
+        sphereCollider = gameObject.AddComponent<SphereCollider>();
+        sphereCollider.enabled = false;
+        sphereCollider.center = new Vector3(0, 1f, 0f);
     }
 
     /// <summary>
@@ -17,12 +17,12 @@ public class EnchantedCollisionMgr : MonoBehaviour
     /// </summary>
     public void Active()
     {
-        s.enabled = true;
+        sphereCollider.enabled = true;
         Invoke("Disable", 0.1f);
     }
 
     void Disable()
     {
-        s.enabled = false;
+        sphereCollider.enabled = false;
     }
 }

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 public class FadeOutTextUI : MonoBehaviour {
 
-	Text image;
+	Text text;
 
 	public float speed;
 
@@ -14,37 +14,37 @@ public class FadeOutTextUI : MonoBehaviour {
 	public void NotifyMsg(string str) {
 		gameObject.SetActive (true);
 
-		if (!isIng) {
-			image.text = str;
+		if (!isFading) {
+			text.text = str;
 			StartCoroutine (StartFade ());
 		}
 
-		isIng = true;
+		isFading = true;
 	}
 
 	void Awake () {
-		image = GetComponent<Text>();
+		text = GetComponent<Text>();
 	}
 
 	/// <summary>
 	/// Resets alpha so the next message starts fully visible.
 	/// </summary>
 	void OnDisable(){
-		isIng = false;
-		Color color = image.color;
+		isFading = false;
+		Color color = text.color;
 		color.a = 1f;
-		image.color = color;
+		text.color = color;
 	}
 
-	bool isIng = false;
+	bool isFading = false;
 
 	IEnumerator StartFade() {
-		Color color = image.color;
+		Color color = text.color;
 
 		while (true) {
 			// With speed 2, alpha drops from 1 to 0 in about half a second.
 			color.a -= speed * Time.deltaTime;
-			image.color = color;
+			text.color = color;
 
 			if (color.a <= 0f) {
 				gameObject.SetActive (false);

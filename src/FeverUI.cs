@@ -20,7 +20,7 @@ public class FeverUI : SingletonMonoBehaviour<FeverUI>
     {
         // Taps needed to start fever. Stored as a float so count / max gives a fractional fill;
         // for example, 150 / 300 = 0.5.
-        max = 300f;
+        max = Define.MAX_FEVER;
         countStr.text = string.Format("{0} / {1}", count, max);
         image.fillAmount = count / max;
     }
@@ -57,12 +57,12 @@ public class FeverUI : SingletonMonoBehaviour<FeverUI>
     IEnumerator StartFever()
     {
         fever.SetActive(true);
-        player.AddAttSpd(1f);
+        player.AddAttSpd(Define.MAX_FEVER_ADD_SPD);
         player.AddCriChance(100f);
         Camera.main.GetComponent<ShakePosition>().Shake(5f);
 
-        var time = 5f;
-        float maxTime = 5f;
+        var time = Define.MAX_FEVER_TIME;
+        float maxTime = Define.MAX_FEVER_TIME;
         while (true)
         {
             time -= Time.deltaTime;
@@ -78,7 +78,7 @@ public class FeverUI : SingletonMonoBehaviour<FeverUI>
         countStr.text = string.Format("{0} / {1}", count, max);
         image.fillAmount = 0f;
         fever.SetActive(false);
-        player.AddAttSpd(-1f);
+        player.AddAttSpd(-Define.MAX_FEVER_ADD_SPD);
         player.AddCriChance(-100f);
 
         SingletonMonoBehaviour<UImgr>.Instance.ActiveFindBox();

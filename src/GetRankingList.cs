@@ -35,19 +35,19 @@ public class GetRankingList : SingletonMonoBehaviour<GetRankingList>
         id = SingletonMonoBehaviour<GSGSLoginMgr>.Instance.GetNameGPGS();
         if (www.error == null)
         {
-            string[] delimiters2 = { "\n" };
-            var arr = www.text.Split(delimiters2, StringSplitOptions.RemoveEmptyEntries);
+            string[] delimiters = { "\n" };
+            var lines = www.text.Split(delimiters, StringSplitOptions.RemoveEmptyEntries);
 
-            for (int i = 0; i < arr.Length; i++)
+            for (int i = 0; i < lines.Length; i++)
             {
-                var infoArr = arr[i].Split(',');
+                var fields = lines[i].Split(',');
                 RankingListInfo info = new RankingListInfo();
-                info.id = infoArr[0];
-                info.nick = infoArr[1];
-                info.currProj = int.Parse(infoArr[2]);
-                info.maxProj = int.Parse(infoArr[3]);
-                info.equips = infoArr[4];
-                info.score = int.Parse(infoArr[5]);
+                info.id = fields[0];
+                info.nick = fields[1];
+                info.currProj = int.Parse(fields[2]);
+                info.maxProj = int.Parse(fields[3]);
+                info.equips = fields[4];
+                info.score = int.Parse(fields[5]);
                 if (info.id == id)
                 {
                     myInfo = info;

@@ -12,21 +12,21 @@ public class IdAccountUI : MonoBehaviour
     string checkurl = "http://game-server.example/kicker/checkgameid.php";
     int maxIdLength = 10;
     bool isChecking;
-    List<string> list = new List<string>();
+    List<string> bannedWords = new List<string>();
 
     void Awake()
     {
         btn.onClick.AddListener(() => OnClicked());
 
-        list.Add("섹");
-        list.Add("좆");
-        list.Add("운영자");
-        list.Add("보지");
-        list.Add("자지");
-        list.Add("장애인");
-        list.Add("병신");
-        list.Add("&");
-        list.Add(" ");
+        bannedWords.Add("섹");
+        bannedWords.Add("좆");
+        bannedWords.Add("운영자");
+        bannedWords.Add("보지");
+        bannedWords.Add("자지");
+        bannedWords.Add("장애인");
+        bannedWords.Add("병신");
+        bannedWords.Add("&");
+        bannedWords.Add(" ");
     }
     void OnClicked()
     {
@@ -47,9 +47,9 @@ public class IdAccountUI : MonoBehaviour
         string str = nameStr.text;
         if (string.IsNullOrEmpty(str)) return false;
         if (str.Length > maxIdLength) return false;
-        for (int i = 0; i < list.Count; i++)
+        for (int i = 0; i < bannedWords.Count; i++)
         {
-            if (str.Contains(list[i]))
+            if (str.Contains(bannedWords[i]))
             {
                 return false;
             }

@@ -32,16 +32,16 @@ public class InvenMgr : Singleton<InvenMgr> {
 	/// <summary>
 	/// Gives a character the abilities of every equipment level (for a freshly spawned player).
 	/// </summary>
-	public void EquipApply(BaseCharacter charinfo){
+	public void EquipApply(BaseCharacter character){
 		for (int i = 0; i < equips.Length; i++) {
-			Apply (charinfo, i, equips [i].lv);
+			Apply (character, i, equips [i].lv);
 		}
 	}
 
-	void Apply(BaseCharacter charinfo, int index, int lv){
+	void Apply(BaseCharacter character, int index, int lv){
 		var list = Singleton<ScriptMgr>.Instance.itemScript [index].list;
 		for (int k = 0; k < list.Count; k++) {
-			Singleton<ItemUpstateMgr>.Instance.UpState (charinfo, list [k].type, list [k].value, lv);
+			Singleton<ItemUpstateMgr>.Instance.UpState (character, list [k].type, list [k].value, lv);
 		}
 	}
 }

@@ -8,13 +8,13 @@ public class ItemMgrUI : MonoBehaviour {
 
 	void Awake()
     {
-        List<ItemScript> sptips = Singleton<ScriptMgr>.Instance.itemScript;
-        for(int i = 0; i < sptips.Count; ++i)
+        List<ItemScript> scripts = Singleton<ScriptMgr>.Instance.itemScript;
+        for(int i = 0; i < scripts.Count; ++i)
         {
             GameObject go = Resource.Instance.Instantiate("UI/ItemBtn");
             go.transform.SetParent(parent, false);
             ItemUI ui = go.GetComponent<ItemUI>();
-            ui.Init(sptips[i]);
+            ui.Init(scripts[i]);
             uis.Add(ui);
         }
     }

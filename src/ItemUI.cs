@@ -45,9 +45,9 @@ public class ItemUI : MonoBehaviour {
         }
 
         // percentage comes from the success-rate table indexed by the current level.
-        bool succes = Util.Rand(percentage);
+        bool success = Util.Rand(percentage);
 
-        if(!succes)
+        if(!success)
         {
             UImgr.Instance.ShowEx("강화에 실패하였습니다", Color.red);
             return;

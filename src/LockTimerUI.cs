@@ -9,8 +9,8 @@ public class LockTimerUI : MonoBehaviour
 {
     Button btn;
     public Text time;
-    bool timecheck;
-    DateTime lastDateTime;
+    bool isRunning;
+    DateTime endTime;
     public string str;
     public GameObject timerObj;
 
@@ -28,7 +28,7 @@ public class LockTimerUI : MonoBehaviour
 
     public bool IsTimeCheck()
     {
-        return timecheck;
+        return isRunning;
     }
 
     public void Init( float _lockTime, string _str )
@@ -47,41 +47,41 @@ public class LockTimerUI : MonoBehaviour
     public void Check()
     {
         string time =  PlayerPrefs.GetString(str);
-        bool isCheck = !string.IsNullOrEmpty(time);
+        bool hasEndTime = !string.IsNullOrEmpty(time);
 
         // Init may be called from a parent's Awake before this Awake has run, leaving btn unset.
         if (btn == null) btn = GetComponent<Button>();
 
-        btn.enabled = !isCheck;
+        btn.enabled = !hasEndTime;
 
-        timerObj.SetActive( isCheck );
+        timerObj.SetActive( hasEndTime );
 
-        if (isCheck)
+        if (hasEndTime)
         {
             // Uses local device time, so changing the clock moves the unlock time.
-            lastDateTime = DateTime.Parse(time);
-            timecheck = true;
+            endTime = DateTime.Parse(time);
+            isRunning = true;
         }
     }
 
     public float GetRemainTime()
     {
-        if (timecheck == false) return 0f;
+        if (isRunning == false) return 0f;
         
         // Goes negative after the end time until the next Update clears the lock.
-        return Convert.ToSingle((lastDateTime - DateTime.Now).TotalSeconds);
+        return Convert.ToSingle((endTime - DateTime.Now).TotalSeconds);
     }
 
     void CheckTime()
     {
-        TimeSpan t = lastDateTime - DateTime.Now;
+        TimeSpan t = endTime - DateTime.Now;
         this.time.text = t.TotalSeconds.ToString("N0");
         this.time.text += "초";
         if (t.TotalSeconds <= 0)
         {
             timerObj.SetActive(false);
             this.time.text = string.Empty;
-            timecheck = false;
+            isRunning = false;
             // Clearing the key makes later checks, here and in AdBuffCollTimeUI, treat the lock as
             // over.
             PlayerPrefs.SetString(str, string.Empty);
@@ -92,7 +92,7 @@ public class LockTimerUI : MonoBehaviour
 
     void Update()
     {
-        if (timecheck)
+        if (isRunning)
         {
             CheckTime();
         }

@@ -8,7 +8,7 @@ public class LoopUpDown : MonoBehaviour
     public float max;
     public float speed;
     public float delay;
-    int multi = 1;
+    int direction = 1;
 
     void Awake() 
     {
@@ -48,10 +48,10 @@ public class LoopUpDown : MonoBehaviour
             if (curr <= 0)
             {
                 curr = max;
-                multi *= -1;
+                direction *= -1;
             }
 
-            transform.localPosition += Vector3.up * multi * speed * Time.deltaTime;
+            transform.localPosition += Vector3.up * direction * speed * Time.deltaTime;
 
             yield return null;
         }

@@ -91,9 +91,9 @@ public class Main : SingletonMonoBehaviour<Main> {
     /// </summary>
     private void DataInit()
     {
-        string talk = PlayerPrefs.GetString("FIRST");
+        string first = PlayerPrefs.GetString("FIRST");
 
-        if (string.IsNullOrEmpty(talk))
+        if (string.IsNullOrEmpty(first))
         {
             PlayerPrefs.DeleteAll();
             PlayerPrefs.SetString("FIRST", "COMPLETE");

@@ -9,7 +9,7 @@ public abstract class PlayerPrefsTimer : MonoBehaviour
     Button btn;
     LockTimerUI timerUI;
     public string str;
-    protected float time = 900f;
+    protected float time = Define.AD_TIME;
 
     protected abstract void Reward();
     /// <summary>

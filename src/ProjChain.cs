@@ -33,8 +33,8 @@ public class ProjChain : Projectile
     void FindDest()
     {
         List<BaseCharacter> list = owner.targetList;
-        float dis = 1000f;
-        bool findDest = false;
+        float minDist = 1000f;
+        bool isFind = false;
         Vector3 dest = new Vector3();
         foreach (BaseCharacter _target in list)
         {
@@ -42,21 +42,21 @@ public class ProjChain : Projectile
             {
                 continue;
             }
-            ChainInfo temp = findList.Find(f=>f.id == _target.uniqueId);
-            if(temp != null)
+            ChainInfo visited = findList.Find(f=>f.id == _target.uniqueId);
+            if(visited != null)
             {
                 continue;
             }
             float len = Vector3.Distance(position, _target.position);
-            if (len < dis)
+            if (len < minDist)
             {
-                dis = len;
+                minDist = len;
                 dest = _target.position;
-                findDest = true;
+                isFind = true;
                 target = _target;
             }
         }
-        if (!findDest || script.range < Vector3.Distance(position, target.position))
+        if (!isFind || script.range < Vector3.Distance(position, target.position))
         {
             FindNotDestReleaseObject();
             return;

@@ -65,7 +65,7 @@ public class ProjChain1 : Projectile
         // Targets 1000 units or more away are never picked.
         float minDist = 1000;
         bool isFind = false;
-        Vector3 min = new Vector3();
+        Vector3 nearestPos = new Vector3();
 
         foreach (var _target in monsterList)
         {
@@ -83,7 +83,7 @@ public class ProjChain1 : Projectile
             if (dist < minDist)
             {
                 minDist = dist;
-                min = _target.position;
+                nearestPos = _target.position;
                 isFind = true;
                 target = _target;
             }
@@ -104,8 +104,8 @@ public class ProjChain1 : Projectile
 
         // The heading comes from findList at index, which advances by one per call, so it depends
         // on entries being added in call order.
-        Vector3 funVi = findList[index].position - transform.position;
-        viewDir = funVi.normalized;
+        Vector3 toNext = findList[index].position - transform.position;
+        viewDir = toNext.normalized;
 
         index++;
     }

@@ -35,7 +35,7 @@ public class ProjDest : Projectile
     /// </summary>
     private void FindNotDestReleaseObject()
     {
-        ObjectPool un = SingletonMonoBehaviour<ObjectPoolMgr>.Instance.projectileList[script.index];
-        un.ReleaseObject(this.gameObject);
+        ObjectPool pool = SingletonMonoBehaviour<ObjectPoolMgr>.Instance.projectileList[script.index];
+        pool.ReleaseObject(this.gameObject);
     }
 }

@@ -63,7 +63,7 @@ public class ProjFlicker : Projectile
         List<BaseCharacter> list = owner.targetList;
         float minDist = 1000;
         bool isFind = false;
-        Vector3 min = new Vector3();
+        Vector3 nearestPos = new Vector3();
 
         foreach (var _target in list)
         {
@@ -80,7 +80,7 @@ public class ProjFlicker : Projectile
             if (dist < minDist)
             {
                 minDist = dist;
-                min = _target.position;
+                nearestPos = _target.position;
                 isFind = true;
                 target = _target;
             }
@@ -97,13 +97,13 @@ public class ProjFlicker : Projectile
         if (script.directTarget)
             transform.position = target.position;
 
-        viewDir = Vector3.Normalize(min - position);
+        viewDir = Vector3.Normalize(nearestPos - position);
     }
 
     private void FindNotDestReleaseObject()
     {
-        ObjectPool un = SingletonMonoBehaviour<ObjectPoolMgr>.Instance.projectileList[script.index];
-        un.ReleaseObject(this.gameObject);
+        ObjectPool pool = SingletonMonoBehaviour<ObjectPoolMgr>.Instance.projectileList[script.index];
+        pool.ReleaseObject(this.gameObject);
     }
 
     public override void CollisoinObj(BaseCharacter collchar, Vector3 collPosition)

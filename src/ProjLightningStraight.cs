@@ -24,12 +24,12 @@ public class ProjLightningStraight : Projectile
 
         // Atan2 takes origin minus target, which points away from the target, so 180 degrees is
         // added to face it.
-        float xx = transform.position.y - owner.targetPosition.y;
-        float yy = transform.position.x - owner.targetPosition.x;
-        float zz = Mathf.Atan2(xx, yy) * Mathf.Rad2Deg;
+        float dy = transform.position.y - owner.targetPosition.y;
+        float dx = transform.position.x - owner.targetPosition.x;
+        float angle = Mathf.Atan2(dy, dx) * Mathf.Rad2Deg;
 
         // Only z rotation applies, since the game is 2D.
-        transform.rotation = Quaternion.Euler(0, 0, 180 + zz);
+        transform.rotation = Quaternion.Euler(0, 0, 180 + angle);
     }
 
     public override void CollisoinObj(BaseCharacter collchar, Vector3 collPosition)

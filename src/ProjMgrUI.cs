@@ -13,22 +13,22 @@ public class ProjMgrUI : SingletonMonoBehaviour<ProjMgrUI> {
 
     void Awake()
     {
-        List<ProjectileScript> sptips = Singleton<ScriptMgr>.Instance.projectileScript;
-        for(int i = 0; i < sptips.Count; ++i)
+        List<ProjectileScript> scripts = Singleton<ScriptMgr>.Instance.projectileScript;
+        for(int i = 0; i < scripts.Count; ++i)
         {
             GameObject go = Resource.Instance.Instantiate("UI/ProjBtn");
             go.transform.SetParent(parent, false);
             ProjUI ui = go.GetComponent<ProjUI>();
-            ui.Init(sptips[i]);
+            ui.Init(scripts[i]);
             uis.Add(ui);
         }
 
-        int talkMgr = GameOption.Instance.currProj;
+        int currProj = GameOption.Instance.currProj;
         // Each projectile page is 810 units wide, so the scroll jumps to the page of the current
         // projectile: 810 units to the left per index.
         const int width = -810;
 
-        scroll.anchoredPosition = new Vector2(width * talkMgr, 0);
+        scroll.anchoredPosition = new Vector2(width * currProj, 0);
         CheckNotify();
     }
 

@@ -9,21 +9,21 @@ public class ProjNotifyCollision : MonoBehaviour
     void OnTriggerEnter2D(Collider2D coll)
     {
         // Requires a Projectile on the direct parent transform.
-        Projectile buff = transform.parent.GetComponent<Projectile>();
+        Projectile parentProj = transform.parent.GetComponent<Projectile>();
 
         BaseCharacter bc = (BaseCharacter)coll.GetComponent<BaseCharacter>();
         if(bc)
         {
             // Characters of the owner's own type are ignored.
-            if (buff.owner.charType == bc.charType)
+            if (parentProj.owner.charType == bc.charType)
                 return;
 
             // Plays the hit effect at this child's position, in addition to the parent's own hit
             // effect.
-            if (buff.script.collEffect >= 0)
-                SingletonMonoBehaviour<EffectMgr>.Instance.Launch(buff.script.collEffect, transform.position);
+            if (parentProj.script.collEffect >= 0)
+                SingletonMonoBehaviour<EffectMgr>.Instance.Launch(parentProj.script.collEffect, transform.position);
             
-            buff.CollisoinObj(bc, coll.transform.position);
+            parentProj.CollisoinObj(bc, coll.transform.position);
             gameObject.SetActive(false);
         }
     }

@@ -102,16 +102,16 @@ public class Projectile : MonoBehaviour
 
         // Only the collider matching the shape is enabled; coll is null when that collider is
         // missing.
-        bool ret = (script.shape == ProjShape.CIRCLE_COLLIDER);
-        if (ret)
+        bool isCircle = (script.shape == ProjShape.CIRCLE_COLLIDER);
+        if (isCircle)
             coll = cir;
         else
             coll = box;
 
         if(null != cir)
-            cir.enabled = ret;
+            cir.enabled = isCircle;
         if (null != box)
-            box.enabled = !ret;
+            box.enabled = !isCircle;
 
         // With a delay the collider starts off and turns on after script.delay seconds.
         if(script.delay > 0)
@@ -176,12 +176,12 @@ public class Projectile : MonoBehaviour
         switch (type)
         {
             case ProjMgrType.PROJ:
-                ObjectPool un = SingletonMonoBehaviour<ObjectPoolMgr>.Instance.projectileList[script.index];
-                un.ReleaseObject(this.gameObject);
+                ObjectPool projPool = SingletonMonoBehaviour<ObjectPoolMgr>.Instance.projectileList[script.index];
+                projPool.ReleaseObject(this.gameObject);
                 break;
             case ProjMgrType.SUM_PROJ:
-                ObjectPool un1 = SingletonMonoBehaviour<ObjectPoolMgr>.Instance.sumProjList[script.index];
-                un1.ReleaseObject(this.gameObject);
+                ObjectPool sumProjPool = SingletonMonoBehaviour<ObjectPoolMgr>.Instance.sumProjList[script.index];
+                sumProjPool.ReleaseObject(this.gameObject);
                 break;
         }
 

@@ -8,20 +8,20 @@ public class ProjectileMgr : SingletonMonoBehaviour<ProjectileMgr>
 {
     public Projectile LaunchProjectile(int index, Vector3 position, BaseCharacter owner)
     {
-        ObjectPool up = SingletonMonoBehaviour<ObjectPoolMgr>.Instance.GetProjectile(index);
+        ObjectPool pool = SingletonMonoBehaviour<ObjectPoolMgr>.Instance.GetProjectile(index);
 
-        GameObject obj = up.GetObject();
+        GameObject obj = pool.GetObject();
         ProjectileScript script = Singleton<ScriptMgr>.Instance.projectileScript[index];
 
         // A pooled object may carry the previous shot's component; it is removed because the new
         // type may differ.
-        Projectile[] proj = obj.GetComponents<Projectile>();
-        if(proj.Length > 0)
+        Projectile[] oldProjs = obj.GetComponents<Projectile>();
+        if(oldProjs.Length > 0)
         {
             // Destroy is deferred to the end of the frame, so the old component still exists while
             // the new one initialises.
-            for (int i = 0; i < proj.Length; i++)
-                Destroy(proj[i]);
+            for (int i = 0; i < oldProjs.Length; i++)
+                Destroy(oldProjs[i]);
         }
 
         System.Type type = Singleton<ProjFactory>.Instance.CreateProjectile(script.type);
@@ -30,33 +30,33 @@ public class ProjectileMgr : SingletonMonoBehaviour<ProjectileMgr>
         // Initialize runs before the helpers below, so they see the final spawn position.
         p.Initialize(owner, script, position);
 
-        ProjNotifyChild proj1 = obj.GetComponent<ProjNotifyChild>();
+        ProjNotifyChild notifyChild = obj.GetComponent<ProjNotifyChild>();
         // Children start from the launch position, not the offset position.
-        if(proj1)
-            proj1.Init(script.spd, script.range, position);
+        if(notifyChild)
+            notifyChild.Init(script.spd, script.range, position);
 
-        ProjSpawnStageArea proj2 = obj.GetComponent<ProjSpawnStageArea>();
-        if(proj2)
+        ProjSpawnStageArea spawnArea = obj.GetComponent<ProjSpawnStageArea>();
+        if(spawnArea)
         {
-            proj2.xPosition = SingletonMonoBehaviour<StageMgr>.Instance.xPosition;
-            proj2.yPosition = SingletonMonoBehaviour<StageMgr>.Instance.yPosition;
-            proj2.Init();
+            spawnArea.xPosition = SingletonMonoBehaviour<StageMgr>.Instance.xPosition;
+            spawnArea.yPosition = SingletonMonoBehaviour<StageMgr>.Instance.yPosition;
+            spawnArea.Init();
         }
 
-        ProjInstallSize proj3 = obj.GetComponent<ProjInstallSize>();
-        if (proj3)
-            proj3.SetSize(script.size);
+        ProjInstallSize installSize = obj.GetComponent<ProjInstallSize>();
+        if (installSize)
+            installSize.SetSize(script.size);
 
-        ProjSprite proj4 = obj.GetComponent<ProjSprite>();
-        if (proj4)
+        ProjSprite projSprite = obj.GetComponent<ProjSprite>();
+        if (projSprite)
         {
-            proj4.Set(Singleton<ScriptMgr>.Instance.GetSprite(script.image, SpritesType.PROJ));
+            projSprite.Set(Singleton<ScriptMgr>.Instance.GetSprite(script.image, SpritesType.PROJ));
         }
 
-        RotAnimation proj5 = obj.GetComponent<RotAnimation>();
-        if(proj5)
+        RotAnimation rotAnimation = obj.GetComponent<RotAnimation>();
+        if(rotAnimation)
         {
-            proj5.enabled = script.isRotAni;
+            rotAnimation.enabled = script.isRotAni;
         }
 
         return p;
@@ -68,16 +68,16 @@ public class ProjectileMgr : SingletonMonoBehaviour<ProjectileMgr>
     /// </summary>
     public Projectile LaunchSumProjectile(int index, Vector3 position, BaseCharacter owner)
     {
-        ObjectPool up = SingletonMonoBehaviour<ObjectPoolMgr>.Instance.GetSumProjectile(index);
-        GameObject obj = up.GetObject();
+        ObjectPool pool = SingletonMonoBehaviour<ObjectPoolMgr>.Instance.GetSumProjectile(index);
+        GameObject obj = pool.GetObject();
 
         ProjectileScript script = Singleton<ScriptMgr>.Instance.sumProjScript[index];
 
-        Projectile[] proj = obj.GetComponents<Projectile>();
-        if (proj.Length > 0)
+        Projectile[] oldProjs = obj.GetComponents<Projectile>();
+        if (oldProjs.Length > 0)
         {
-            for (int i = 0; i < proj.Length; i++)
-                Destroy(proj[i]);
+            for (int i = 0; i < oldProjs.Length; i++)
+                Destroy(oldProjs[i]);
         }
 
         System.Type type = Singleton<ProjFactory>.Instance.CreateProjectile(script.type);
@@ -85,32 +85,32 @@ public class ProjectileMgr : SingletonMonoBehaviour<ProjectileMgr>
         p.SetType(ProjMgrType.SUM_PROJ);
         p.Initialize(owner, script, position);
 
-        ProjNotifyChild proj1 = obj.GetComponent<ProjNotifyChild>();
-        if (proj1)
-            proj1.Init(script.spd, script.range, position);
+        ProjNotifyChild notifyChild = obj.GetComponent<ProjNotifyChild>();
+        if (notifyChild)
+            notifyChild.Init(script.spd, script.range, position);
 
-        ProjSpawnStageArea proj2 = obj.GetComponent<ProjSpawnStageArea>();
-        if (proj2)
+        ProjSpawnStageArea spawnArea = obj.GetComponent<ProjSpawnStageArea>();
+        if (spawnArea)
         {
-            proj2.xPosition = SingletonMonoBehaviour<StageMgr>.Instance.xPosition;
-            proj2.yPosition = SingletonMonoBehaviour<StageMgr>.Instance.yPosition;
-            proj2.Init();
+            spawnArea.xPosition = SingletonMonoBehaviour<StageMgr>.Instance.xPosition;
+            spawnArea.yPosition = SingletonMonoBehaviour<StageMgr>.Instance.yPosition;
+            spawnArea.Init();
         }
 
-        ProjInstallSize proj3 = obj.GetComponent<ProjInstallSize>();
-        if (proj3)
-            proj3.SetSize(script.size);
+        ProjInstallSize installSize = obj.GetComponent<ProjInstallSize>();
+        if (installSize)
+            installSize.SetSize(script.size);
 
-        ProjSprite proj4 = obj.GetComponent<ProjSprite>();
-        if (proj4)
+        ProjSprite projSprite = obj.GetComponent<ProjSprite>();
+        if (projSprite)
         {
-            proj4.Set(Singleton<ScriptMgr>.Instance.GetSprite(script.image, SpritesType.PROJ));
+            projSprite.Set(Singleton<ScriptMgr>.Instance.GetSprite(script.image, SpritesType.PROJ));
         }
 
-        RotAnimation proj5 = obj.GetComponent<RotAnimation>();
-        if (proj5)
+        RotAnimation rotAnimation = obj.GetComponent<RotAnimation>();
+        if (rotAnimation)
         {
-            proj5.enabled = script.isRotAni;
+            rotAnimation.enabled = script.isRotAni;
         }
 
         return p;

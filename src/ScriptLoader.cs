@@ -16,7 +16,7 @@ public class ScriptLoader {
     /// values winning. A missing element rewrites the field's current value, so constructor
     /// defaults hold.
     /// </summary>
-    public void LoadUpgrade(List<UpgradeScript> scripts, string s) {
+    public void LoadUpgrade(List<UpgradeScript> scripts, string scriptName) {
         XmlDocument doc = new XmlDocument();
         doc.XmlResolver = null;
 
@@ -26,13 +26,13 @@ public class ScriptLoader {
         FieldInfo[] abilityfi = typeof(AbilityScript).GetFields();
 
 
-        TextAsset asset = (TextAsset)Resources.Load("Xml/" + s);
+        TextAsset asset = (TextAsset)Resources.Load("Xml/" + scriptName);
         doc.LoadXml(asset.text);
 
-        XmlNodeList Root = doc.SelectNodes("Root/UPGRADE");
-        foreach (XmlNode root in Root) {
+        XmlNodeList entries = doc.SelectNodes("Root/UPGRADE");
+        foreach (XmlNode entry in entries) {
             UpgradeScript script = new UpgradeScript();
-            XmlNodeList infos = root.SelectNodes("info");
+            XmlNodeList infos = entry.SelectNodes("info");
             foreach (XmlNode info in infos) {
                 foreach (FieldInfo f in fi) {
                     // The AbilityScript list is matched by its full type name, with each list node
@@ -89,10 +89,10 @@ public class ScriptLoader {
         TextAsset asset = (TextAsset)Resources.Load("Xml/summonScript");
         doc.LoadXml(asset.text);
 
-        XmlNodeList Root = doc.SelectNodes("Root/SUMMON");
-        foreach (XmlNode root in Root) {
+        XmlNodeList entries = doc.SelectNodes("Root/SUMMON");
+        foreach (XmlNode entry in entries) {
             SummonScript script = new SummonScript();
-            XmlNodeList infos = root.SelectNodes("info");
+            XmlNodeList infos = entry.SelectNodes("info");
             foreach (XmlNode info in infos) {
                 foreach (FieldInfo f in fi) {
                     if (f.FieldType.ToString() == "System.Collections.Generic.List`1[AbilityScript]") {
@@ -142,10 +142,10 @@ public class ScriptLoader {
         TextAsset asset = (TextAsset)Resources.Load("Xml/ItemScript");
         doc.LoadXml(asset.text);
 
-        XmlNodeList Root = doc.SelectNodes("Root/ITEM");
-        foreach (XmlNode root in Root) {
+        XmlNodeList entries = doc.SelectNodes("Root/ITEM");
+        foreach (XmlNode entry in entries) {
             ItemScript script = new ItemScript();
-            XmlNodeList infos = root.SelectNodes("info");
+            XmlNodeList infos = entry.SelectNodes("info");
             foreach (XmlNode info in infos) {
                 foreach (FieldInfo f in fi) {
                     if (f.FieldType.ToString() == "System.Collections.Generic.List`1[AbilityScript]") {
@@ -196,10 +196,10 @@ public class ScriptLoader {
         TextAsset asset = (TextAsset)Resources.Load("Xml/BackGroundScript");
         doc.LoadXml(asset.text);
 
-        XmlNodeList Root = doc.SelectNodes("Root/BG");
-        foreach (XmlNode root in Root) {
+        XmlNodeList entries = doc.SelectNodes("Root/BG");
+        foreach (XmlNode entry in entries) {
             BackGroundScript script = new BackGroundScript();
-            XmlNodeList infos = root.SelectNodes("info");
+            XmlNodeList infos = entry.SelectNodes("info");
             foreach (XmlNode info in infos) {
                 foreach (FieldInfo f in fi) {
                     if (f.FieldType.ToString() == "System.Collections.Generic.List`1[AbilityScript]") {

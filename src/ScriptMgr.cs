@@ -61,29 +61,29 @@ public class ScriptMgr : Singleton<ScriptMgr> {
 	/// Looks a sprite up by exact name in the set for the given type; any type not listed,
 	/// including REWARD, falls back to the reward set. Returns null when no name matches.
 	/// </summary>
-	public Sprite GetSprite(string s, SpritesType type = SpritesType.REWARD){
+	public Sprite GetSprite(string spriteName, SpritesType type = SpritesType.REWARD){
 		switch (type) {
 		case SpritesType.QUEST:
-			return Array.Find (questSprites, sp => sp.name == s);
+			return Array.Find (questSprites, sp => sp.name == spriteName);
 		case SpritesType.POTION:
-			return Array.Find (potionSprites, sp => sp.name == s);
+			return Array.Find (potionSprites, sp => sp.name == spriteName);
 		case SpritesType.BUFF:
-			return Array.Find (buffSprites, sp => sp.name == s);
+			return Array.Find (buffSprites, sp => sp.name == spriteName);
 		case SpritesType.PROJ:
-			return Array.Find (projSprites, sp => sp.name == s);
+			return Array.Find (projSprites, sp => sp.name == spriteName);
 		case SpritesType.UPGRADE:
-			return Array.Find (upgradeSprites, sp => sp.name == s);
+			return Array.Find (upgradeSprites, sp => sp.name == spriteName);
 		case SpritesType.SUMMON:
-			return Array.Find (summonSprites, sp => sp.name == s);
+			return Array.Find (summonSprites, sp => sp.name == spriteName);
 		case SpritesType.ITEM:
-			return Array.Find (itemSprites, sp => sp.name == s);
+			return Array.Find (itemSprites, sp => sp.name == spriteName);
 		case SpritesType.BG:
-			return Array.Find (backGroundSprites, sp => sp.name == s);
+			return Array.Find (backGroundSprites, sp => sp.name == spriteName);
 		case SpritesType.RANKING:
-			return Array.Find (rankSprites, sp => sp.name == s);
+			return Array.Find (rankSprites, sp => sp.name == spriteName);
 		}
 
-		return Array.Find (rewardSprites, sp => sp.name == s);
+		return Array.Find (rewardSprites, sp => sp.name == spriteName);
 	}
 
 	/// <summary>
@@ -214,8 +214,7 @@ public class ScriptMgr : Singleton<ScriptMgr> {
 	/// </summary>
 	public EffectScript GetEffect(int index){
 		if (!effectScript.Exists (script => script.index == index)) {
-			string strIndex = index.ToString ();
-			Debug.LogError("[GetEffect] Find Not script index : " + strIndex);
+			Debug.LogError("[GetEffect] Find Not script index : " + index);
 			return new EffectScript ();
 		}
 
@@ -227,8 +226,7 @@ public class ScriptMgr : Singleton<ScriptMgr> {
 	/// </summary>
 	public BuffScript GetBuff(int index){
 		if (!buffScript.Exists (script => script.index == index)) {
-			string strIndex = index.ToString ();
-			Debug.LogError("[GetBuff] Find Not script index : " + strIndex);
+			Debug.LogError("[GetBuff] Find Not script index : " + index);
 			return new BuffScript ();
 		}
 
@@ -236,13 +234,11 @@ public class ScriptMgr : Singleton<ScriptMgr> {
 	}
 
 	public List<SkillScript> GetSkillScript(int index){
-		List<SkillScript> script = new List<SkillScript> ();
+		List<SkillScript> script;
 
-		// On a miss TryGetValue sets the out value to null, so this returns null, not the empty
-		// list created above.
+		// On a miss TryGetValue sets the out value to null, so this returns null.
 		if (skillMap.TryGetValue (index, out script) == false) {
-			string strIndex = index.ToString ();
-			Debug.LogError("[GetSkillScript] Find Not script index : " + strIndex);
+			Debug.LogError("[GetSkillScript] Find Not script index : " + index);
 		}
 
 		return script;

@@ -31,13 +31,13 @@ public abstract class SkillProgress
 /// </summary>
 public class SkillTimer : SkillProgress
 {
-    private float time;
+    private float coolTime;
 
-    private float cool;
+    private float elapsed;
 
     public SkillTimer(BaseCharacter _owner , SkillScript skill) : base(_owner,skill)
     {
-        time = skill.coolTime;
+        coolTime = skill.coolTime;
     }
 
     private void Active()
@@ -68,17 +68,17 @@ public class SkillTimer : SkillProgress
         if (isOnce)
             return;
 
-        cool += Time.deltaTime;
+        elapsed += Time.deltaTime;
 
-        // cool resets to 0 even when the character cannot use the skill, so a blocked turn waits a
-        // full cycle again.
-        if (cool >= time)
+        // elapsed resets to 0 even when the character cannot use the skill, so a blocked turn waits
+        // a full cycle again.
+        if (elapsed >= coolTime)
         {
-            cool = 0;
+            elapsed = 0;
             Active();
         }
 
-        owner.SkillCool(cool, time);
+        owner.SkillCool(elapsed, coolTime);
     }
 
     public override void CheckHp(float hp)

@@ -39,13 +39,13 @@ public class SummonUI : MonoBehaviour
 
     private void Spawn(float time)
     {
-        int prefab = script.index;
-        ObjectPool pool = SingletonMonoBehaviour<ObjectPoolMgr>.Instance.GetSumChar(prefab);
+        int summonIndex = script.index;
+        ObjectPool pool = SingletonMonoBehaviour<ObjectPoolMgr>.Instance.GetSumChar(summonIndex);
         GameObject character = pool.GetObject();
         SumNpc sum = character.GetComponent<SumNpc>();
         // sumPoints must have an entry for each summon index.
-        sum.position = SingletonMonoBehaviour<StageMgr>.Instance.sumPoints[prefab].position;
-        sum.scriptIndex = prefab;
+        sum.position = SingletonMonoBehaviour<StageMgr>.Instance.sumPoints[summonIndex].position;
+        sum.scriptIndex = summonIndex;
         sum.Initialize();
         sum.SetTime(time);
 
@@ -65,7 +65,7 @@ public class SummonUI : MonoBehaviour
         if (Util.UseGoldRewardType(gold, RewardType.GOLD) == false)
             return;
 
-        if (lv < 10)
+        if (lv < Define.MAX_SUMMON_LV)
             lv++;
         PlayerPrefs.SetInt("SUMMON_LV" + script.index, lv);
         PlayerPrefs.Save();
@@ -81,7 +81,7 @@ public class SummonUI : MonoBehaviour
         temp /= 100;
         gold += temp;
         goldStr.text = string.Format("필요 골드:{0}", gold);
-        if (lv >= 10)
+        if (lv >= Define.MAX_SUMMON_LV)
             lvStr.text = "최고레벨";
     }
 
@@ -112,7 +112,7 @@ public class SummonUI : MonoBehaviour
         temp /= 100;
         gold += temp;
         goldStr.text = string.Format("필요 골드:{0}", gold);
-        if (lv >= 10)
+        if (lv >= Define.MAX_SUMMON_LV)
             lvStr.text = "최고레벨";
 
         // If a timer saved from an earlier session is still running, the helper respawns with only

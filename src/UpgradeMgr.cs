@@ -6,22 +6,20 @@ using UnityEngine;
 [System.Serializable]
 public class UpgradeMgr : Singleton<UpgradeMgr> {
 
-    public UpgradeInfo[] invens;
+    public UpgradeInfo[] upgrades;
 
     public UpgradeInfo[] targets;
 
     /// <summary>
-    /// Writes the current levels to PlayerPrefs, though it is named Load; target levels are not
-    /// written here.
+    /// Writes the current levels to PlayerPrefs; target levels are not written here.
     /// </summary>
-    public void Load()
+    public void Save()
     {
-        for( int i = 0 ; i < invens.Length ; i++ )
+        for( int i = 0 ; i < upgrades.Length ; i++ )
         {
-            int index = i;
-            UpgradeInfo inven = invens[index];
+            UpgradeInfo upgrade = upgrades[i];
 
-            PlayerPrefs.SetInt("UPGRADE_LV" + index , inven.lv );
+            PlayerPrefs.SetInt("UPGRADE_LV" + i , upgrade.lv );
         }
         PlayerPrefs.Save();
     }
@@ -33,19 +31,17 @@ public class UpgradeMgr : Singleton<UpgradeMgr> {
     public void Init()
     {
         int count = ScriptMgr.Instance.UpgradeScript.Count;
-        invens = new UpgradeInfo[count];
+        upgrades = new UpgradeInfo[count];
 
         // 강화된 능력치 정보 로드
-        for(int i=0;i<invens.Length;i++)
+        for(int i=0;i<upgrades.Length;i++)
         {
-            int index = i;
-
             UpgradeInfo info = new UpgradeInfo();
 
-            info.index = index;
-            info.lv = PlayerPrefs.GetInt( "UPGRADE_LV" + index , 0 );
+            info.index = i;
+            info.lv = PlayerPrefs.GetInt( "UPGRADE_LV" + i , 0 );
 
-            invens[index] = info;
+            upgrades[i] = info;
 
         }
 
@@ -55,14 +51,12 @@ public class UpgradeMgr : Singleton<UpgradeMgr> {
 
         for( int i = 0 ; i < targets.Length ; i++ )
         {
-            int index = i;
-
             UpgradeInfo info = new UpgradeInfo();
 
-            info.index = index;
-            info.lv = PlayerPrefs.GetInt( "UPGRADE_TARGET_LV" + index , 0 );
+            info.index = i;
+            info.lv = PlayerPrefs.GetInt( "UPGRADE_TARGET_LV" + i , 0 );
 
-            targets[index] = info;
+            targets[i] = info;
 
         }
 
@@ -77,19 +71,17 @@ public class UpgradeMgr : Singleton<UpgradeMgr> {
     public float GetValue(UpgradeType type)
     {
         // Assumes UpgradeType values match UpgradeScript indices.
-        UpgradeInfo inven = invens[(int)type];
+        UpgradeInfo upgrade = upgrades[(int)type];
 
         UpgradeScript script = ScriptMgr.Instance.UpgradeScript[( int )type];
 
-        var list = script.list;
         AbilityScript ability = script.list[0];
 
         if( ability != null)
         {
             // Value is the first ability value times lv; e.g. value 2 at lv 3 gives 2 + 2*2 = 6,
             // and lv 0 gives 0.
-            float value = script.list[0].value + ( (inven.lv-1) *script.list[0].value);
-            return value;
+            return script.list[0].value + ( (upgrade.lv-1) *script.list[0].value);
         }
         return  0;
     }
@@ -97,30 +89,30 @@ public class UpgradeMgr : Singleton<UpgradeMgr> {
     /// <summary>
     /// 캐릭터에 강화치를 합연산으로 처리합니다.
     /// </summary>
-    /// <param name="charinfo"></param>
-    public void EquipApply( BaseCharacter charinfo )
+    /// <param name="character"></param>
+    public void EquipApply( BaseCharacter character )
     {
-        for(int i=0;i<invens.Length;i++)
+        for(int i=0;i<upgrades.Length;i++)
         {
-            UpgradeInfo inven = invens[i];
+            UpgradeInfo upgrade = upgrades[i];
             UpgradeScript script = ScriptMgr.Instance.UpgradeScript[i];
 
             var list = script.list;
             for(int k = 0 ; k < list.Count ; k++)
             {
-                ItemUpstateMgr.Instance.UpState( charinfo , list[k].type , list[k].value , inven.lv );
+                ItemUpstateMgr.Instance.UpState( character , list[k].type , list[k].value , upgrade.lv );
             }
         }
 
         for( int i = 0 ; i < targets.Length ; i++ )
         {
-            UpgradeInfo inven = targets[i];
+            UpgradeInfo upgrade = targets[i];
             UpgradeScript script = ScriptMgr.Instance.UpgradeTargetScript[i];
 
             var list = script.list;
             for( int k = 0 ; k < list.Count ; k++ )
             {
-                ItemUpstateMgr.Instance.UpState( charinfo , list[k].type , list[k].value , inven.lv );
+                ItemUpstateMgr.Instance.UpState( character , list[k].type , list[k].value , upgrade.lv );
             }
         }
     }
@@ -130,15 +122,14 @@ public class UpgradeMgr : Singleton<UpgradeMgr> {
     /// </summary>
     public void Upgrade(int index)
     {
-        invens[index].lv++;
+        upgrades[index].lv++;
 
         // Saved before the stat change so the stored level matches even if the apply fails.
-        PlayerPrefs.SetInt("UPGRADE_LV" + index , invens[index].lv );
+        PlayerPrefs.SetInt("UPGRADE_LV" + index , upgrades[index].lv );
         PlayerPrefs.Save();
 
         Player player = GameMgr.Instance.GetPlayer();
 
-        UpgradeInfo inven = invens[index];
         UpgradeScript script = ScriptMgr.Instance.UpgradeScript[index];
 
         var list = script.list;
@@ -160,7 +151,6 @@ public class UpgradeMgr : Singleton<UpgradeMgr> {
 
         Player player = GameMgr.Instance.GetPlayer();
 
-        UpgradeInfo inven = targets[index];
         UpgradeScript script = ScriptMgr.Instance.UpgradeTargetScript[index];
 
         var list = script.list;
