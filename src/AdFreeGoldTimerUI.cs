@@ -46,8 +46,7 @@ public class AdFreeGoldTimerUI : PlayerPrefsTimer
             case RewardType.GOLD:
                 value = gold + (BigInteger)(rank * rank * add);
                 SingletonMonoBehaviour<GameOption>.Instance.AddGold(value);
-                string tempg = string.Format("골드 +{0}", value);
-                SingletonMonoBehaviour<UImgr>.Instance.ShowEx( tempg, Color.yellow );
+                SingletonMonoBehaviour<UImgr>.Instance.ShowEx( string.Format("골드 +{0}", value), Color.yellow );
                 // The rank stops rising once it reaches max, so later rewards stay at the same
                 // amount.
                 if (rank < max)
@@ -64,8 +63,7 @@ public class AdFreeGoldTimerUI : PlayerPrefsTimer
             case RewardType.POTION:
                 // int.Parse throws if the value does not fit in an int.
                 Singleton<PotionMgr>.Instance.AllAdd(int.Parse(value.ToString()));
-                string tempm = string.Format("물약 +{0}", value);
-                SingletonMonoBehaviour<UImgr>.Instance.ShowEx( tempm, Color.white );
+                SingletonMonoBehaviour<UImgr>.Instance.ShowEx( string.Format("물약 +{0}", value), Color.white );
             break;
         }
     }

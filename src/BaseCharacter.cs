@@ -227,7 +227,7 @@ public class BaseCharacter : MonoBehaviour
 
     public virtual void OnHitEffect(BaseCharacter target, float att) { }
 
-    public virtual void OnKill(BaseCharacter die)
+    public virtual void OnKill(BaseCharacter victim)
     {
 
     }
@@ -372,9 +372,8 @@ public class BaseCharacter : MonoBehaviour
 
     protected virtual float Hit(BaseCharacter hitCharacter, float totalDamage, Vector3 collPosition ,bool isCri = false)
     {
-        float att = totalDamage;
-        hitCharacter.OnDamaged(att, collPosition, this, isCri);
-        return att;
+        hitCharacter.OnDamaged(totalDamage, collPosition, this, isCri);
+        return totalDamage;
     }
     public virtual void OnHit(BaseCharacter hitCharacter, Vector3 collPosition)
     {
@@ -664,8 +663,8 @@ public class BaseCharacter : MonoBehaviour
 
     public virtual void Knockback(Vector2 v)
     {
-        Vector3 dest = v;
-        position += dest;
+        Vector3 offset = v;
+        position += offset;
     }
 
     public virtual void StartAutoAtt()

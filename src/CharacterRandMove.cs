@@ -33,9 +33,7 @@ public class CharacterRandMove : MonoBehaviour
     {
         targetRotation = Quaternion.Euler( 0 , Util.Rand( 0 , 360 ) , 0);
 
-        Vector3 dir = Vector3.forward;
-
-        view = targetRotation * dir;
+        view = targetRotation * Vector3.forward;
     }
 
 }

@@ -57,8 +57,7 @@ public class EffectAnimation : MonoBehaviour
         // isDest, so it overrides that direction's x and z.
         if (isRandXZ)
         {
-            var tempMove = new Vector3();
-            tempMove = move;
+            var tempMove = move;
             var randX = Util.Rand(-randXZ.x, randXZ.x);
             var randZ = Util.Rand(-randXZ.z, randXZ.z);
             tempMove.x = randX;

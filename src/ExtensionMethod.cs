@@ -36,8 +36,6 @@ public static class ExtensionMethod{
             // because a 0 digit is dropped.
             BigInteger modLength = (cnt + 1) * 3;
             BigInteger mod = 0;
-
-            t = value;
             while (modLength > 0) {
                 mod = t % 10;
 
@@ -81,8 +79,6 @@ public static class ExtensionMethod{
             float t = value;
             float modLength = (cnt + 1) * 3;
             float mod = 0;
-            
-            t = value;
             while (modLength > 0) {
                 mod = Mathf.Floor(t % 10);
                
@@ -124,8 +120,6 @@ public static class ExtensionMethod{
             int t = value;
             int modLength = (cnt + 1) * 3;
             int mod = 0;
-
-            t = value;
             while (modLength > 0) {
                 mod = t % 10;
 

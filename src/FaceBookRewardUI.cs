@@ -26,7 +26,7 @@ public class FaceBookRewardUI : MonoBehaviour
                 break;
 
             case RewardType.POTION:
-                Singleton<PotionMgr>.Instance.AllAdd((int)gold);
+                Singleton<PotionMgr>.Instance.AllAdd(gold);
                 break;
         }
         Application.OpenURL(url);

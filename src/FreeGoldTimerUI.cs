@@ -41,8 +41,7 @@ public class FreeGoldTimerUI : MonoBehaviour
         {
             case RewardType.GOLD:
                 SingletonMonoBehaviour<GameOption>.Instance.AddGold(gold);
-                string temp = string.Format("골드 +{0}", gold);
-                SingletonMonoBehaviour<UImgr>.Instance.ShowEx( temp, Color.yellow );
+                SingletonMonoBehaviour<UImgr>.Instance.ShowEx( string.Format("골드 +{0}", gold), Color.yellow );
                 break;
         }
 	}

@@ -31,8 +31,7 @@ public class GetRankingList : SingletonMonoBehaviour<GetRankingList>
     {
         WWW www = new WWW(url);
         yield return www;
-        string id = string.Empty;
-        id = SingletonMonoBehaviour<GSGSLoginMgr>.Instance.GetNameGPGS();
+        string id = SingletonMonoBehaviour<GSGSLoginMgr>.Instance.GetNameGPGS();
         if (www.error == null)
         {
             string[] delimiters = { "\n" };

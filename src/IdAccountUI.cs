@@ -97,8 +97,7 @@ public class IdAccountUI : MonoBehaviour
     IEnumerator StartAccountDB()
     {
         WWWForm form = new WWWForm();
-        string id = string.Empty;
-        id = SingletonMonoBehaviour<GSGSLoginMgr>.Instance.GetNameGPGS();
+        string id = SingletonMonoBehaviour<GSGSLoginMgr>.Instance.GetNameGPGS();
         form.AddField("id", id);
         form.AddField("nick", nameStr.text);
 

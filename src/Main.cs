@@ -31,7 +31,7 @@ public class Main : SingletonMonoBehaviour<Main> {
 	
     // Use this for initialization
 	void Start () {
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
 
 	// Update is called once per frame

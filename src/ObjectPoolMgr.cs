@@ -151,8 +151,8 @@ public class ObjectPoolMgr : SingletonMonoBehaviour<ObjectPoolMgr>
 
     public void PreloadWindowBuff()
     {
-        GameObject projRoot = AddParent("WindowBuff");
-        AddPool<ObjectPool>(projRoot, "WindowBuff", 0, windowBuffList);
+        GameObject windowBuffRoot = AddParent("WindowBuff");
+        AddPool<ObjectPool>(windowBuffRoot, "WindowBuff", 0, windowBuffList);
     }
 
     public void PreloadChar(int index)
@@ -286,9 +286,9 @@ public class ObjectPoolMgr : SingletonMonoBehaviour<ObjectPoolMgr>
     }
     GameObject AddParent(string rootName)
     {
-        GameObject gb = new GameObject(rootName);
-        gb.transform.SetParent(transform);
-        return gb;
+        GameObject root = new GameObject(rootName);
+        root.transform.SetParent(transform);
+        return root;
     }
     void AddPathPool<T>(GameObject root, string prefabPath, string prefabName, int index, Dictionary<int, ObjectPool> objectList, int size = 2) where T : ObjectPool, new()
     {

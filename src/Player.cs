@@ -28,8 +28,8 @@ public class Player : BaseCharacter
         int bg = SingletonMonoBehaviour<GameOption>.Instance.bg;
         if (sm.BackGroundScript[bg].list.Count > 0)
         {
-            AbilityScript a = sm.BackGroundScript[bg].list[0];
-            Singleton<ItemUpstateMgr>.Instance.UpState(this, a.type, a.value, 1);
+            AbilityScript ability = sm.BackGroundScript[bg].list[0];
+            Singleton<ItemUpstateMgr>.Instance.UpState(this, ability.type, ability.value, 1);
         }
         SetInitHp();
 
@@ -111,14 +111,14 @@ public class Player : BaseCharacter
     /// </summary>
     public static void Shoot(BaseCharacter c)
     {
-        BaseCharacter t = c.targetList.Find(n => n != null && !n.isDie);
-        if (t == null)
+        BaseCharacter target = c.targetList.Find(n => n != null && !n.isDie);
+        if (target == null)
         {
             return;
         }
-        c.SetDestTarget(t);
-        c.targetPosition = t.position;
-        c.viewDir = (t.position - c.position).normalized;
+        c.SetDestTarget(target);
+        c.targetPosition = target.position;
+        c.viewDir = (target.position - c.position).normalized;
         c.LaunchProjectile();
     }
 

@@ -14,8 +14,7 @@ public class PotionMgr : Singleton<PotionMgr>
         potions = new int[count];
         for (int i = 0; i < count; i++)
         {
-            int value = PlayerPrefs.GetInt("POTION" + i);
-            potions[i] = value;
+            potions[i] = PlayerPrefs.GetInt("POTION" + i);
         }
     }
 
@@ -61,7 +60,6 @@ public class PotionMgr : Singleton<PotionMgr>
     public bool IsValidUseReward(int v)
     {
         // True only when every potion count is at least v. An empty array gives true.
-        bool b = System.Array.TrueForAll(potions, p => p >= v);
-        return b;
+        return System.Array.TrueForAll(potions, p => p >= v);
     }
 }

@@ -11,7 +11,7 @@ public class ProjNotifyCollision : MonoBehaviour
         // Requires a Projectile on the direct parent transform.
         Projectile parentProj = transform.parent.GetComponent<Projectile>();
 
-        BaseCharacter bc = (BaseCharacter)coll.GetComponent<BaseCharacter>();
+        BaseCharacter bc = coll.GetComponent<BaseCharacter>();
         if(bc)
         {
             // Characters of the owner's own type are ignored.

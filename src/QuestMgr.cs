@@ -22,8 +22,8 @@ public class QuestMgr : Singleton<QuestMgr>
         quests.Clear();
         // Assumes QuestType values run 0 to count-1 with no gaps, since the value is used as a
         // list index.
-        int sum = Enum.GetValues(typeof(QuestType)).Length;
-        for (int i = 0; i < sum; ++i)
+        int count = Enum.GetValues(typeof(QuestType)).Length;
+        for (int i = 0; i < count; ++i)
             quests.Add(new Quest(i));
     }
 

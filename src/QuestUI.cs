@@ -115,10 +115,10 @@ public class QuestUI : MonoBehaviour
     /// </summary>
     private void CheckBtn()
     {
-        bool b = value < script.value;
+        bool isBelowGoal = value < script.value;
 
-        validImage.enabled = !b;
-        btn.enabled = !b;
+        validImage.enabled = !isBelowGoal;
+        btn.enabled = !isBelowGoal;
 
     }
 

@@ -56,9 +56,7 @@ public class RankingMgrUI : MonoBehaviour
                 break;
         }
 
-        string id = string.Empty;
-
-        id = GSGSLoginMgr.Instance.GetNameGPGS();
+        string id = GSGSLoginMgr.Instance.GetNameGPGS();
 
         // Searches the whole list, not just the shown part, so the player's own rank can be beyond
         // 20.

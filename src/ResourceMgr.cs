@@ -4,9 +4,7 @@ public class ResourceMgr : SingletonMonoBehaviour<ResourceMgr>
 {
     public GameObject ResourcesLoad(string prefabName)
     {
-        GameObject obj;
-        obj = GameObject.Instantiate(Resources.Load(prefabName) as GameObject);
-        return obj;
+        return GameObject.Instantiate(Resources.Load(prefabName) as GameObject);
 
     }
 }

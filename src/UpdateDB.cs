@@ -20,11 +20,11 @@ public class UpdateDB : SingletonMonoBehaviour<UpdateDB>
         nick = PlayerPrefs.GetString("NICK");
         currProj = SingletonMonoBehaviour<GameOption>.Instance.currProj;
         maxProj = SingletonMonoBehaviour<GameOption>.Instance.maxProj;
-        var info = Singleton<InvenMgr>.Instance.equips;
+        var equipped = Singleton<InvenMgr>.Instance.equips;
         equips = string.Empty;
-        for (int i = 0; i < info.Length; i++)
+        for (int i = 0; i < equipped.Length; i++)
         {
-            ItemInfo item = info[i];
+            ItemInfo item = equipped[i];
             equips += string.Format("{0}|", item.lv);
         }
     }
@@ -36,8 +36,7 @@ public class UpdateDB : SingletonMonoBehaviour<UpdateDB>
     IEnumerator StartRefreshDB()
     {
         WWWForm form = new WWWForm();
-        string id = string.Empty;
-        id = SingletonMonoBehaviour<GSGSLoginMgr>.Instance.GetNameGPGS();
+        string id = SingletonMonoBehaviour<GSGSLoginMgr>.Instance.GetNameGPGS();
         form.AddField("id", id);
         form.AddField("currProj", currProj);
         form.AddField("maxProj", maxProj);
@@ -55,18 +54,17 @@ public class UpdateDB : SingletonMonoBehaviour<UpdateDB>
         }
     }
 
-    public void RefreshScore(int s)
+    public void RefreshScore(int score)
     {
         Debug.Log("updateScore");
-        StartCoroutine("StartRefreshScore", s);
+        StartCoroutine("StartRefreshScore", score);
     }
-    IEnumerator StartRefreshScore(int s)
+    IEnumerator StartRefreshScore(int score)
     {
         WWWForm form = new WWWForm();
-        string id = string.Empty;
-        id = SingletonMonoBehaviour<GSGSLoginMgr>.Instance.GetNameGPGS();
+        string id = SingletonMonoBehaviour<GSGSLoginMgr>.Instance.GetNameGPGS();
         form.AddField("id", id);
-        form.AddField("score", s);
+        form.AddField("score", score);
 
         WWW www = new WWW(scoreUrl, form);
         yield return www;

@@ -101,7 +101,7 @@ public class UpgradeUI : MonoBehaviour {
             lvStr.text = "최고레벨";
             btn.gameObject.SetActive(false);
         } else {
-            SingletonMonoBehaviour<GameOption>.Instance.AddCheckGold(new GameOption.GoldHandler(CheckGold));
+            SingletonMonoBehaviour<GameOption>.Instance.AddCheckGold(CheckGold);
         }
         // Same cost formula as in OnClicked, using the stored level instead of level + 1.
         gold = new BigInteger(script.gold);

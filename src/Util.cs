@@ -172,19 +172,19 @@ public static class Util
     }
 
     public static string GetRewardName(RewardType type) {
-        string _name = string.Empty;
+        string name = string.Empty;
         switch (type) {
             case RewardType.GOLD:
-            _name = "골드";
+            name = "골드";
             break;
             case RewardType.DIA:
-            _name = "다이아";
+            name = "다이아";
             break;
             case RewardType.POTION:
-            _name = "물약";
+            name = "물약";
             break;
         }
-        return _name;
+        return name;
     }
 
     /// <summary>
@@ -219,8 +219,7 @@ public static class Util
 
     //능력치를 타입에 맞게 출력해줌
     public static string GetAbilityPrefix(AbilityType type) {
-        string str = string.Empty;
-        return str;
+        return string.Empty;
     }
 
     /// <summary>
@@ -291,15 +290,15 @@ public static class Util
         int cnt = list.Count;
         int selectIndex1 = 0;
         int selectIndex2 = 0;
-        T tempIndex;
+        T temp;
         //카드 섞기
         for (int i = 0; i < cnt; ++i) {
             selectIndex1 = UnityEngine.Random.Range(0, cnt);
             selectIndex2 = UnityEngine.Random.Range(0, cnt);
 
-            tempIndex = list[selectIndex1];
+            temp = list[selectIndex1];
             list[selectIndex1] = list[selectIndex2];
-            list[selectIndex2] = tempIndex;
+            list[selectIndex2] = temp;
         }
     }
 
@@ -342,23 +341,21 @@ public static class Util
     public static bool Rand(float value) {
         if (value <= 0f)
             return false;
-        float _value = UnityEngine.Random.Range(0f, 100f);
-        if (_value <= value)
+        float roll = UnityEngine.Random.Range(0f, 100f);
+        if (roll <= value)
             return true;
         return false;
     }
 
     public static float Rand(float min, float max) {
-        float value = UnityEngine.Random.Range(min, max);
-        return value;
+        return UnityEngine.Random.Range(min, max);
     }
 
     /// <summary>
     /// Unity's int Range leaves out max: Rand(0, 3) gives 0, 1 or 2.
     /// </summary>
     public static int Rand(int min, int max) {
-        int value = UnityEngine.Random.Range(min, max);
-        return value;
+        return UnityEngine.Random.Range(min, max);
     }
 
     ///<summary>
@@ -380,9 +377,9 @@ public static class Util
             return true;
         if (Input.touchCount > 0) {
            
-            Touch[] allfingerId =Input.touches;
-            foreach (Touch fingerId in allfingerId) {
-                if (EventSystem.current.IsPointerOverGameObject(fingerId.fingerId))
+            Touch[] touches =Input.touches;
+            foreach (Touch touch in touches) {
+                if (EventSystem.current.IsPointerOverGameObject(touch.fingerId))
                     return true;
             }
 

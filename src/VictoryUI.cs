@@ -47,9 +47,7 @@ public class VictoryUI : MonoBehaviour {
     void OnClicked()
     {
 		// Shows an interstitial ad on some clicks before returning to the main scene.
-		bool b = Util.Rand( 30f );
-
-		if (b)
+		if (Util.Rand( 30f ))
 			AdmobInterstitialScript.Instance.Show ();
 
         GameOption.Instance.mode = GameModeType.NORMAL;

@@ -46,10 +46,10 @@ public class XmlSerialize
         TextAsset asset = (TextAsset)Resources.Load("Xml/" + addfolder + scriptName);
         xmlDoc.LoadXml(asset.text);
 
-        XmlNodeList xmlNodeFirstList = xmlDoc.SelectNodes("Root/info");
+        XmlNodeList infoNodes = xmlDoc.SelectNodes("Root/info");
        
         FieldInfo[] fieldinfos = typeof(T).GetFields();
-        foreach (XmlNode xmlnode in xmlNodeFirstList) {
+        foreach (XmlNode xmlnode in infoNodes) {
             XmlNodeList xmlNodeList = xmlnode.SelectNodes("*");
             T script = new T();
             for (int i = 0; i < xmlNodeList.Count; i++) {
