@@ -23,8 +23,8 @@ public class BuffScript {
  
 
     public BuffScript() {
-        effect = -1;
-        casterEffect = -1;
+        effect = Define.INVALID_INDEX;
+        casterEffect = Define.INVALID_INDEX;
         color = Color.white;
 
     }

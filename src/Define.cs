@@ -232,7 +232,7 @@ public static class Define {
 	/// <summary>
 	/// -1 marks "no index", because it can never be a valid array position.
 	/// </summary>
-	public const int INVALIID_INDEX = -1;
+	public const int INVALID_INDEX = -1;
 	public const string MY_COUPON = "KICKER";
 	public const string SSUCKSSO_COUPON = "별빛채널20만번창기원";
 	public const string MASTER_COUPON = "MASTER12121";

@@ -26,6 +26,6 @@ public class EffectScript
         name = string.Empty;
         prefab = string.Empty;
         color = Color.white;
-        link = -1;
+        link = Define.INVALID_INDEX;
     }
 }

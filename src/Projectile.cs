@@ -27,7 +27,7 @@ public class Projectile : MonoBehaviour
     /// ReleaseObject.
     /// </summary>
     private bool isReleased = false;
-    private int collLinkProj = -1;
+    private int collLinkProj = Define.INVALID_INDEX;
 
     public Vector3 position
     {
@@ -62,7 +62,7 @@ public class Projectile : MonoBehaviour
     /// </summary>
     private void OnDisable()
     {
-        collLinkProj = -1;
+        collLinkProj = Define.INVALID_INDEX;
         CancelInvoke();
     }
 

@@ -52,11 +52,11 @@ public class ProjectileScript
     {
         name = string.Empty;
         prefab = "projSprite";
-        buff = -1;
-        effect = -1;
-        collEffect = -1;
-        linkProj = -1;
-        collLinkProj = -1;
+        buff = Define.INVALID_INDEX;
+        effect = Define.INVALID_INDEX;
+        collEffect = Define.INVALID_INDEX;
+        linkProj = Define.INVALID_INDEX;
+        collLinkProj = Define.INVALID_INDEX;
         delay = -1;
         // A new projectile defaults to speed 20, range 25, scale (3, 3) and the "projSprite"
         // prefab.

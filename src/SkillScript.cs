@@ -47,10 +47,10 @@ public class SkillScript {
         trigger = string.Empty;
         castingTrigger = string.Empty;
         explain = string.Empty;
-        buff = -1;
-        projectile = -1;
-        effect = -1;
-        castingEffect = -1;
+        buff = Define.INVALID_INDEX;
+        projectile = Define.INVALID_INDEX;
+        effect = Define.INVALID_INDEX;
+        castingEffect = Define.INVALID_INDEX;
         directProj = true;
     }
 }

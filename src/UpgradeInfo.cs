@@ -11,6 +11,6 @@ public class UpgradeInfo
     /// </summary>
     public UpgradeInfo()
     {
-        index = -1;
+        index = Define.INVALID_INDEX;
     }
 }

@@ -18,7 +18,7 @@ public class CharScript {
     public CharScript() {
         attspd =1;
         skill = 0;
-        proj = -1;
+        proj = Define.INVALID_INDEX;
     }
    
 }
