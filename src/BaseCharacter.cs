@@ -604,7 +604,7 @@ public class BaseCharacter : MonoBehaviour
     public virtual void Upgrade()
     {
     }
-    public virtual Vector3 GetDestPosition(Vector3 sourPosition)
+    public virtual Vector3 GetDestPosition(Vector3 sourcePosition)
     {
         return position;
     }

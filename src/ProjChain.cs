@@ -66,7 +66,7 @@ public class ProjChain : Projectile
         newInfo.position = target.position;
         findList.Add(newInfo);
         lightning.Set(findList[index].position, target.position);
-        CollisoinObj(target, target.position);
+        CollisionObj(target, target.position);
         index++;
     }
     void FindNotDestReleaseObject()
@@ -76,9 +76,9 @@ public class ProjChain : Projectile
         pool.ReleaseObject(gameObject);
     }
 
-    public override void CollisoinObj(BaseCharacter collchar, Vector3 collPosition)
+    public override void CollisionObj(BaseCharacter collchar, Vector3 collPosition)
     {
-        base.CollisoinObj(collchar, collPosition);
+        base.CollisionObj(collchar, collPosition);
 
         count--;
         if (count <= 0)

@@ -115,9 +115,9 @@ public class ProjChain1 : Projectile
         ReleaseObject();
     }
 
-    public override void CollisoinObj(BaseCharacter collchar, Vector3 collPosition)
+    public override void CollisionObj(BaseCharacter collchar, Vector3 collPosition)
     {
-        base.CollisoinObj(collchar, collPosition);
+        base.CollisionObj(collchar, collPosition);
 
         // The pre-decrement means the hit that brings count to zero releases the shot; with max 5
         // that is the fifth hit.

@@ -106,9 +106,9 @@ public class ProjFlicker : Projectile
         pool.ReleaseObject(this.gameObject);
     }
 
-    public override void CollisoinObj(BaseCharacter collchar, Vector3 collPosition)
+    public override void CollisionObj(BaseCharacter collchar, Vector3 collPosition)
     {
-        base.CollisoinObj(collchar, collPosition);
+        base.CollisionObj(collchar, collPosition);
 
         --count;
 

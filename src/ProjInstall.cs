@@ -39,9 +39,9 @@ public class ProjInstall : Projectile
         LaunchEffect();
     }
 	
-    public override void CollisoinObj(BaseCharacter collChar, Vector3 collPosition)
+    public override void CollisionObj(BaseCharacter collChar, Vector3 collPosition)
     {
-        base.CollisoinObj(collChar, collPosition);
+        base.CollisionObj(collChar, collPosition);
 
         // A single-hit direct area with no repeating term is released on its first hit.
         if (script.directTarget && script.term <= 0)

@@ -32,8 +32,8 @@ public class ProjLightningStraight : Projectile
         transform.rotation = Quaternion.Euler(0, 0, 180 + angle);
     }
 
-    public override void CollisoinObj(BaseCharacter collchar, Vector3 collPosition)
+    public override void CollisionObj(BaseCharacter collchar, Vector3 collPosition)
     {
-        base.CollisoinObj(collchar, collPosition);
+        base.CollisionObj(collchar, collPosition);
     }
 }

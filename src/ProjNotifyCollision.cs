@@ -23,7 +23,7 @@ public class ProjNotifyCollision : MonoBehaviour
             if (parentProj.script.collEffect >= 0)
                 SingletonMonoBehaviour<EffectMgr>.Instance.Launch(parentProj.script.collEffect, transform.position);
             
-            parentProj.CollisoinObj(bc, coll.transform.position);
+            parentProj.CollisionObj(bc, coll.transform.position);
             gameObject.SetActive(false);
         }
     }

@@ -63,9 +63,9 @@ public class ProjRange : Projectile
         }
     }
 
-    public override void CollisoinObj(BaseCharacter collChar, Vector3 collPosition)
+    public override void CollisionObj(BaseCharacter collChar, Vector3 collPosition)
     {
-        base.CollisoinObj(collChar, collPosition);
+        base.CollisionObj(collChar, collPosition);
 
         // A non-piercing shot is released on its first hit.
         if (false == script.isThrough)

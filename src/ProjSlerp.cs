@@ -42,9 +42,9 @@ public class ProjSlerp : Projectile
         transform.position += centerPos;
     }
 
-    public override void CollisoinObj(BaseCharacter collChar, Vector3 collPosition)
+    public override void CollisionObj(BaseCharacter collChar, Vector3 collPosition)
     {
-        base.CollisoinObj(collChar, collPosition);
+        base.CollisionObj(collChar, collPosition);
         ReleaseObject();
     }
 }

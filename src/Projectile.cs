@@ -206,7 +206,7 @@ public class Projectile : MonoBehaviour
             if (bc.isDie)
                 return;
 
-            CollisoinObj(bc, transform.position);
+            CollisionObj(bc, transform.position);
         }
 
         // Meeting an enemy projectile destroys this one; the other one decides for itself in its
@@ -224,7 +224,7 @@ public class Projectile : MonoBehaviour
     /// <summary>
     /// Applies the buff, hit effect, linked projectile, knockback and damage report, in that order.
     /// </summary>
-    public virtual void CollisoinObj(BaseCharacter collChar, Vector3 collPosition)
+    public virtual void CollisionObj(BaseCharacter collChar, Vector3 collPosition)
     {
         if (script.buff >= 0)
         {

@@ -49,8 +49,7 @@ public class ScriptLoader {
                                     sr.SetField(defaultValue.ToString(), abilityField, abilityScript);
                                     continue;
                                 }
-                                string _str = n.InnerText;
-                                sr.SetField(_str, abilityField, abilityScript);
+                                sr.SetField(n.InnerText, abilityField, abilityScript);
                             }
                             script.list.Add(abilityScript);
                         }
@@ -63,8 +62,7 @@ public class ScriptLoader {
                         sr.SetField(defaultValue.ToString(), f, script);
                         continue;
                     }
-                    string str = node.InnerText;
-                    sr.SetField(str, f, script);
+                    sr.SetField(node.InnerText, f, script);
                 }
             }
             scripts.Add(script);
@@ -106,8 +104,7 @@ public class ScriptLoader {
                                     sr.SetField(defaultValue.ToString(), abilityField, abilityScript);
                                     continue;
                                 }
-                                string _str = n.InnerText;
-                                sr.SetField(_str, abilityField, abilityScript);
+                                sr.SetField(n.InnerText, abilityField, abilityScript);
                             }
                             script.list.Add(abilityScript);
                         }
@@ -120,8 +117,7 @@ public class ScriptLoader {
                         sr.SetField(defaultValue.ToString(), f, script);
                         continue;
                     }
-                    string str = node.InnerText;
-                    sr.SetField(str, f, script);
+                    sr.SetField(node.InnerText, f, script);
                 }
             }
             scripts.Add(script);
@@ -159,8 +155,7 @@ public class ScriptLoader {
                                     sr.SetField(defaultValue.ToString(), abilityField, abilityScript);
                                     continue;
                                 }
-                                string _str = n.InnerText;
-                                sr.SetField(_str, abilityField, abilityScript);
+                                sr.SetField(n.InnerText, abilityField, abilityScript);
                             }
                             script.list.Add(abilityScript);
                         }
@@ -173,8 +168,7 @@ public class ScriptLoader {
                         sr.SetField(defaultValue.ToString(), f, script);
                         continue;
                     }
-                    string str = node.InnerText;
-                    sr.SetField(str, f, script);
+                    sr.SetField(node.InnerText, f, script);
                 }
             }
             scripts.Add(script);
@@ -213,8 +207,7 @@ public class ScriptLoader {
                                     sr.SetField(defaultValue.ToString(), abilityField, abilityScript);
                                     continue;
                                 }
-                                string _str = n.InnerText;
-                                sr.SetField(_str, abilityField, abilityScript);
+                                sr.SetField(n.InnerText, abilityField, abilityScript);
                             }
                             script.list.Add(abilityScript);
                         }
@@ -227,8 +220,7 @@ public class ScriptLoader {
                         sr.SetField(defaultValue.ToString(), f, script);
                         continue;
                     }
-                    string str = node.InnerText;
-                    sr.SetField(str, f, script);
+                    sr.SetField(node.InnerText, f, script);
                 }
             }
             scripts.Add(script);
